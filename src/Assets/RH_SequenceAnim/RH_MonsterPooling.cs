@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class RH_MonsterPooling : MonoBehaviour
+{
+	public enum MONSTER_TYPE
+	{
+		Monster_A,
+		Monster_B,
+		Monster_C,
+		Monster_D
+	}
+
+	[Serializable]
+	public class MonsterResource
+	{
+		public RH_MonsterPooling.MONSTER_TYPE monsterType = RH_MonsterPooling.MONSTER_TYPE.Monster_A;
+
+		public GameObject monsterObject;
+
+		public int poolingCount = 4;
+	}
+
+	public List<RH_MonsterPooling.MonsterResource> monsterResourceList = new List<RH_MonsterPooling.MonsterResource>();
+
+	private void OnEnable()
+	{
+		foreach (RH_MonsterPooling.MonsterResource current in this.monsterResourceList)
+		{
+			int num = this.GetStartNum(current.monsterType);
+			for (int i = 0; i < current.poolingCount; i++)
+			{
+				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(current.monsterObject);
+				gameObject.GetComponent<RHUSequencerMonster>().monsterPatternNum = num;
+				gameObject.GetComponent<RHUSequencerMonster>().enabled = true;
+				num++;
+			}
+			UnityEngine.Object.Destroy(current.monsterObject);
+		}
+	}
+
+	private int GetStartNum(RH_MonsterPooling.MONSTER_TYPE monsterType)
+	{
+		switch (monsterType)
+		{
+		case RH_MonsterPooling.MONSTER_TYPE.Monster_A:
+			return 0;
+		case RH_MonsterPooling.MONSTER_TYPE.Monster_B:
+			return 4;
+		case RH_MonsterPooling.MONSTER_TYPE.Monster_C:
+			return 8;
+		case RH_MonsterPooling.MONSTER_TYPE.Monster_D:
+			return 12;
+		default:
+			return 0;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class RHGameSave : MonoBehaviour {
+
+	void OnApplicationQuit() {
+        RHSMainManager.Instance.dataManager.SaveData();
+	}
+}

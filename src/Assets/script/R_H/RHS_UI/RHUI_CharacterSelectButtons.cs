@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class RHUI_CharacterSelectButtons : MonoBehaviour 
+{
+    public List<GameObject> characterSelectButtonsList;
+}

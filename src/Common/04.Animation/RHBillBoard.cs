@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class RHBillBoard : MonoBehaviour {
+
+	void LateUpdate () {
+		transform.LookAt(Camera.main.transform.position);
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class RHUChangeSizeAwake : MonoBehaviour
+{
+    public Vector3 targetSize;
+
+    //////////////////////////////////////////////////////////////////////////////////////////
+
+    void Awake()
+    {
+        transform.localScale = targetSize;
+
+        Destroy(this);
+    }
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class RHUEnableCompAwake : MonoBehaviour
+{
+    public Object targetComp;
+    public bool enable;
+
+    //////////////////////////////////////////////////////////////////////////////////////////
+
+    void Awake()
+    {
+        System.Type tempType = targetComp.GetType();
+        
+        if(tempType == typeof(MeshRenderer) )
+        {
+            ((MeshRenderer)targetComp).enabled = enable;
+        }
+        else if(tempType == typeof(GameObject))
+        {
+            ((GameObject)targetComp).SetActive(false);
+        }
+    }
+
+    //////////////////////////////////////////////////////////////////////////////////////////
+
+    void Start()
+    {
+        Destroy(this);
+    }
+}

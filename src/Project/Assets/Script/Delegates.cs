@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public delegate void StateChangeEvent( GAME_STATE state);
+
+internal delegate void TestDelegate();

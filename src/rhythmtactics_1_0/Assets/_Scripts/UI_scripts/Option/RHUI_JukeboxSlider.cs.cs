@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class RHUI_JukeboxSlider : MonoBehaviour 
+{
+	public UISlider uiSlider;
+	
+	void OnSliderChange()
+	{
+	}
+}
