@@ -435,17 +435,17 @@ public class RHSMainManager  {
             case 1:
                 userInfo.characterSelect = CHARACTER.JULY_ANN;
                 character = CHARACTER.JULY_ANN;
-                background = songsInfo[0].bossStage ? BACKGROUND.Cherryblossom_Boss : BACKGROUND.Cherryblossom;
+                background = songsInfo[0].bossStage ? BACKGROUND.CherryblossomBoss : BACKGROUND.Cherryblossom;
                 break;
             case 2:
                 userInfo.characterSelect = CHARACTER.MC_WAYNE;
                 character = CHARACTER.MC_WAYNE;
-                background = songsInfo[0].bossStage ? BACKGROUND.SpaceAttack_Boss : BACKGROUND.SpaceAttack;
+                background = songsInfo[0].bossStage ? BACKGROUND.SpaceAttackBoss : BACKGROUND.SpaceAttack;
                 break;
             case 3:
                 userInfo.characterSelect = CHARACTER.SIMPLEY_LITA;
                 character = CHARACTER.SIMPLEY_LITA;
-                background = songsInfo[0].bossStage ? BACKGROUND.Nightmare_Boss : BACKGROUND.Nightmare;
+                background = songsInfo[0].bossStage ? BACKGROUND.NightmareBoss : BACKGROUND.Nightmare;
                 break;
         }
 
@@ -564,7 +564,7 @@ public class RHSMainManager  {
 
         List<SongInfo> songsInfo = new List<SongInfo>();
 
-        string[] songIds = dataManager.randomHandler.GetRandomSongIds(difficulty);
+        List<string> songIds = dataManager.randomHandler.GetRandomSongIds(difficulty);
         foreach (string songId in songIds)
         {
             songsInfo.Add(dataManager.songHandler.songInfoData[songId]);

@@ -88,9 +88,10 @@ public enum CHECK_OPEN_ACHIEVEMENT
 
 public enum CHARACTER
 {
-    ANN,
-    WAYNE,
-    LITA
+    JULY_ANN,
+    MC_WAYNE,
+    SIMPLEY_LITA,
+    Default
 };
 
 public enum KEY_INPUT_TYPE
@@ -121,7 +122,8 @@ public enum LEVEL_OF_DIFFICULTY
 	Easy,
 	Normal,
 	Hard,
-	Shuffle
+	Shuffle,
+	Default
 };
 
 public enum GAME_STATE
@@ -135,6 +137,7 @@ public enum GAME_STATE
     CUT_SCENE6 = EXECUTION_ORDER._CUT_SCENE6,
     CLEAR = EXECUTION_ORDER._CLEAR,
     RETIRE = EXECUTION_ORDER._RETIRE,
+    DIALOGUE, LOADING, LOAD_COMPLETE, PLAYING, SEQUENCE
 };
 
 public enum SOCIAL_ACHIEVEMENT_ID
@@ -183,7 +186,7 @@ public enum SOCIAL_LEADERBOARD_ID
 
 public enum TRACK_ACHIEVEMENT
 {
-	None = 0,Bronze, Silver, Gold
+	None = 0,Bronze, Silver, Gold, Default
 }
 
 public enum UI_SCENE_STATE
@@ -266,6 +269,166 @@ public enum SONG_INFO_TAGS
 	id
 }
 
+
+public enum JUDGE_TYPE
+{
+	PERFECT,
+	GREAT,
+	GOOD,
+	BAD,
+	MISS,
+	COMBO
+};
+
+public enum BOX_ITEM
+{
+	LIFE_INCREASE,
+	LIFE_DECREASE,
+	FEVER_INCREASE,
+	FEVER_DECREASE,
+	JUDGE_INCREASE,
+	JUDGE_DECREASE,
+	COIN_INCREASE,
+	SHILD
+};
+
+public enum BOX_ITEM_TYPE
+{
+	POSITIVE,
+	NAGATIVE
+};
+
+public enum ITEM
+{
+	RECOVERY,
+	REVIVAL,
+	RANDOM,
+	COMBO_DEFENCE,
+	COMBO_START,
+	FEVER_COMBO,
+	FEVER_UP,
+	FEVER_START
+};
+
+public enum MANAGER
+{
+	BURNING_HEART,
+	SHOEGUN,
+	MISS_RABBIT,
+	Default
+};
+
+public enum BACKGROUND
+{
+	Cherryblossom,
+	CherryblossomBoss,
+	SpaceAttack,
+	SpaceAttackBoss,
+	Nightmare,
+	NightmareBoss,
+	SexyAnn,
+	Buddahandsome,
+	RockSprit,
+	Default
+};
+
+public enum CHARACTER_SELECT_BUTTON
+{
+	Prev,
+	Next,
+	Default
+};
+
+public enum SYSTEM_LANGUAGE
+{
+	Korean,
+	English,
+	Japanese,
+	Default
+};
+
+public enum NOTE_TYPE
+{
+	NONE = 0,
+	TOUCH,
+	ITEM
+};
+
+public enum TOUCH_INDEX
+{
+	NOTE,
+	ITEM,
+	MAX
+};
+
+public enum DIALOGUE_CHARACTER_INDEX
+{
+	Ann,
+	Wayne,
+	Lita,
+	Manager
+};
+
+public enum DIALOGUE_DRAW_ORDER
+{
+	FIRST,
+	LAST
+};
+
+public enum ACHIEVEMENT_TYPE
+{
+	Stage_Clear,
+	Score_Up,
+	Combo_Up,
+	HP_Up,
+	Judge_Perpect_Up,
+	Judge_Great_Up,
+	Judge_Good_Up,
+	Judge_Bad_Down,
+	Judge_Miss_Down,
+	BoxItem_Up,
+	BoxItem_Down
+};
+
+public enum ACTIVE_BUTTON
+{
+	Active,
+	Inactive
+};
+
+public enum MAIN_STATE
+{
+	LOBBY,
+	PLAYING,
+	RESULT
+};
+
+public enum COIN_QUANTITY
+{
+	MIN,
+	NORMAL,
+	MAX
+};
+
+public enum ModeOpenMessages
+{
+	trackPlayModeOpened,
+	randomPlayModeOpened,
+	jukeBoxModeOpened
+};
+
+public static class EXECUTION_ORDER
+{
+	public const int _INTRO1 = 0;
+	public const int _CUT_SCENE1 = 1;
+	public const int _CUT_SCENE2 = 2;
+	public const int _CUT_SCENE3 = 3;
+	public const int _CUT_SCENE4 = 4;
+	public const int _CUT_SCENE5 = 5;
+	public const int _CUT_SCENE6 = 6;
+	public const int _CLEAR = 7;
+	public const int _RETIRE = 8;
+};
 
 #region GAME_CENTER
 namespace GameCenter

@@ -72,6 +72,44 @@ public struct StageID
 	public int stage;
 };
 
+[Serializable]
+public struct EpisodeID
+{
+	public int channel;
+	public int episode;
+};
+
+[Serializable]
+public struct AchievementID
+{
+	public int channel;
+	public int episode;
+	public int stage;
+	public int index;
+};
+
+public struct AchievementInfo
+{
+	public ACHIEVEMENT_TYPE category;
+	public int value;
+	public string title;
+	public bool earned;
+	public bool notDisplayed;
+};
+
+public struct DialogueInfo
+{
+	public int characterIndex;
+	public string dialogue;
+	public string speakerName;
+};
+
+public struct BeatInfo
+{
+	public int Beat;
+	public float beatTime;
+};
+
 
 [Serializable]
 public struct StageInfo

@@ -24,7 +24,7 @@ public class RHUI_CellInfo : MonoBehaviour
 
         musicTitle.text = title;
 
-        if (achievement == TRACK_ACHIEVEMENT.Default)
+        if (achievement == TRACK_ACHIEVEMENT.None || achievement == TRACK_ACHIEVEMENT.Default)
         {
             foreach (GameObject obj in medalList)
             {

@@ -70,13 +70,13 @@ public class RHUI_StageSelectPopup : MonoBehaviour
             missionList[i].text = info.title;
             if (info.earned)
             {
-                starMarkList[i][(int)STAR_STATE.NonCollect].SetActive(false);
-                starMarkList[i][(int)STAR_STATE.Collect].SetActive(true);
+                starMarkList[i][(int)STAR_MARK_STATE.Off].SetActive(false);
+                starMarkList[i][(int)STAR_MARK_STATE.On].SetActive(true);
             }
             else
             {
-                starMarkList[i][(int)STAR_STATE.NonCollect].SetActive(true);
-                starMarkList[i][(int)STAR_STATE.Collect].SetActive(false);
+                starMarkList[i][(int)STAR_MARK_STATE.Off].SetActive(true);
+                starMarkList[i][(int)STAR_MARK_STATE.On].SetActive(false);
             }
         }
     }

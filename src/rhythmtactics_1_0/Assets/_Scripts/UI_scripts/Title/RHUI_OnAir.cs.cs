@@ -1,12 +1,5 @@
 using UnityEngine;
 
-public enum ONAIR_STATE
-{
-	OffAir = 0,
-	OnAir,
-	MaxValue,
-}
-
 
 public class RHUI_OnAir : MonoBehaviour 
 {

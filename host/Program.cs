@@ -1,0 +1,67 @@
+// The start: a console program that does the Unity player's part. It registers this game's scenes and prefabs,
+// starts CI_LOGO, runs the player loop and reads the player's input from standard input, one command a line.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		string saveFolder = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("RADIOHAMMER_SAVE")
+			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".radiohammer");
+		Game.Setup(Path.Combine(saveFolder, "PlayerPrefs.txt"));
+		Game.Start();
+		string line;
+		while (!UnityPlayer.QuitRequested && (line = Console.ReadLine()) != null)
+			Run(line);
+		if (!UnityPlayer.QuitRequested) UnityPlayer.Quit();
+		return 0;
+	}
+
+	// One command: wait SECONDS, tap [PATH], item, click PATH, key NAME, show, quit.
+	public static void Run(string line)
+	{
+		string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0 || words[0].StartsWith("#")) return;
+		string arg = words.Length > 1 ? words[1].Trim() : null;
+		switch (words[0])
+		{
+			case "wait": UnityPlayer.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+			case "tap":
+				if (arg == null) UnityPlayer.Touch(new Vector2(0, -1000));
+				else if (Find(arg) is GameObject target) UnityPlayer.TapObject(target);
+				UnityPlayer.Frame();
+				break;
+			case "item":
+				if (GameObject.FindWithTag("GameItem") is GameObject box) UnityPlayer.TapObject(box);
+				UnityPlayer.Frame();
+				break;
+			case "click":
+				if (Find(arg) is GameObject button) UnityPlayer.Click(button);
+				UnityPlayer.Frame();
+				break;
+			case "key": UnityPlayer.Key(Enum.Parse<KeyCode>(arg, true)); UnityPlayer.Frame(); break;
+			case "show": Console.WriteLine(Show()); break;
+			case "quit": UnityPlayer.Quit(); break;
+			default: Console.WriteLine("unknown command: " + words[0]); break;
+		}
+	}
+
+	static GameObject Find(string path)
+	{
+		var go = GameObject.Find(path);
+		if (go == null) Console.WriteLine("no object " + path);
+		return go;
+	}
+
+	// The screen as the renderer stand-in shows it: the text of every visible label.
+	public static string Show()
+	{
+		var labels = UnityPlayer.AllObjects.Where(g => g.activeInHierarchy)
+			.SelectMany(g => g.GetComponents<UILabel>()).Where(l => l.enabled && !string.IsNullOrEmpty(l.text));
+		return "[" + UnityPlayer.LoadedScene + "]\n" + string.Join("\n", labels.Select(l => l.name + ": " + l.text));
+	}
+}

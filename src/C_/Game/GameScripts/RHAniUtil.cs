@@ -1,0 +1,7 @@
+public static class RHAniUtil
+{
+    public static float BpmToRate(float origin, float target)
+    {
+        return target / origin;
+    }
+}
