@@ -21,9 +21,9 @@ public static class Build
 		return Obj(name, parent, tag).AddComponent<T>();
 	}
 
-	public static UILabel Label(string name, GameObject parent, string text = "")
+	public static UILabel Label(string name, GameObject parent, string text = "", bool active = true)
 	{
-		var label = Comp<UILabel>(name, parent);
+		var label = Obj(name, parent, null, active).AddComponent<UILabel>();
 		label.text = text;
 		return label;
 	}

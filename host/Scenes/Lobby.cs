@@ -66,7 +66,7 @@ public static partial class Game
 		story.channel.channelButtons = channelButtons;
 		story.channel.channelList = new List<GameObject>();
 		foreach (string name in new[] { "Ann", "Wayne", "Lita" })
-			story.channel.channelList.Add(Build.Label("Channel" + name, story.channel.gameObject, "Channel " + name).gameObject);
+			story.channel.channelList.Add(Build.Label("Channel" + name, story.channel.gameObject, "Channel " + name, false).gameObject);
 		story.channel.noiseList = new List<GameObject> { Build.Obj("Noise", story.channel.gameObject) };
 
 		story.episode = Build.Comp<RHUI_Episode>("Episode", hs);
@@ -76,7 +76,10 @@ public static partial class Game
 		for (int c = 1; c <= 3; c++)
 			for (int e = 1; e <= 3; e++)
 			{
-				story.episode.episodeWholeList.Add(Build.Label("EpisodeTitle" + c + e, story.episode.gameObject, "Episode " + c + "-" + e).gameObject);
+				var title = Build.Label("EpisodeTitle" + c + e, story.episode.gameObject, "Episode " + c + "-" + e, false).gameObject;
+				story.episode.episodeWholeList.Add(title);
+				for (int s = 1; s <= 5; s++)
+					BuildStage(title, e, s);
 				story.episode.activeButtonWholeList.Add(Build.Obj("EpisodeOn" + c + e, story.episode.gameObject));
 				story.episode.inactiveButtonWholeList.Add(Build.Obj("EpisodeOff" + c + e, story.episode.gameObject));
 			}
@@ -86,7 +89,7 @@ public static partial class Game
 		story.onAir = Build.Comp<RHUI_OnAir>("OnAir", hs);
 		story.onAir.entranceAnim = Build.Anim(Build.Obj("Entrance", story.onAir.gameObject), Build.Clip("onair_entrance", 0.5f));
 		story.onAir.idleAnim = Build.Anim(Build.Obj("Idle", story.onAir.gameObject), Build.Clip("onair_idle", 1f, WrapMode.Loop));
-		story.onAir.switchObjectList = new[] { Build.Label("OffAir", story.onAir.gameObject, "OFF AIR").gameObject, Build.Label("OnAir", story.onAir.gameObject, "ON AIR").gameObject };
+		story.onAir.switchObjectList = new[] { Build.Label("OffAir", story.onAir.gameObject, "OFF AIR", false).gameObject, Build.Label("OnAir", story.onAir.gameObject, "ON AIR", false).gameObject };
 
 		story.stageButtonControl = Build.Comp<RHUI_StageButton>("StageButtons", hs);
 		story.stageButtonControl.stageButtonList = new List<GameObject>();
@@ -95,7 +98,6 @@ public static partial class Game
 			var button = Build.Button("Stage" + s, story.stageButtonControl.gameObject, hs, "OpenStagePopup" + s);
 			Build.Label("Label", button, "Stage " + s);
 			story.stageButtonControl.stageButtonList.Add(button);
-			BuildStage(button, s);
 		}
 
 		var popup = Build.Obj("StagePopup", hs, null, false);
@@ -115,13 +117,13 @@ public static partial class Game
 		return story;
 	}
 
-	// A stage of the episode shown: its lock mark and its mission stars.
-	static void BuildStage(GameObject button, int stageNumber)
+	// A stage of an episode: its lock mark and its mission stars.
+	static void BuildStage(GameObject episode, int episodeNumber, int stageNumber)
 	{
-		var stage = Build.Comp<RHUI_Stage>("StageState", button);
-		stage.episodeNumber = 1;
+		var stage = Build.Comp<RHUI_Stage>("Stage" + stageNumber, episode);
+		stage.episodeNumber = episodeNumber;
 		stage.stageNumber = stageNumber;
-		stage.lockMark = Build.Label("Lock", stage.gameObject, "locked").gameObject;
+		stage.lockMark = Build.Label("Lock", stage.gameObject, "stage " + stageNumber + " locked").gameObject;
 		stage.stageAnimation = Build.Anim(Build.Obj("StageAnimation", stage.gameObject), Build.Clip("stage_idle", 1f, WrapMode.Loop));
 		stage.stageAnimation.gameObject.AddComponent<RHUI_AnimationDelay>();
 		stage.emptyStarMark = Build.Obj("EmptyStars", stage.gameObject);
@@ -129,7 +131,7 @@ public static partial class Game
 		stage.starAnimationList = new List<Animation>();
 		for (int i = 1; i <= 3; i++)
 		{
-			var star = Build.Label("Star" + i, stage.gameObject, "*");
+			var star = Build.Label("Star" + i, stage.gameObject, "stage " + stageNumber + " star " + i);
 			stage.starMark.Add(star.gameObject);
 			stage.starAnimationList.Add(Build.Anim(star.gameObject, Build.Clip("star", 0.5f)));
 		}
