@@ -68,7 +68,7 @@ namespace UnityEngine
         public static bool isEditor => false;
         public static int targetFrameRate { get; set; } = -1;
         public static void OpenURL(string url) => UnityPlayer.Log("OpenURL " + url);
-        public static void Quit() => UnityPlayer.QuitRequested = true;
+        public static void Quit() => UnityPlayer.Quit();
         public static string dataPath => Path.Combine(UnityPlayer.DataFolder, "Data");
         public static string persistentDataPath => UnityPlayer.DataFolder;
     }

@@ -48,6 +48,14 @@ public class RHUI_ResultRandomPlay : MonoBehaviour
 		SetNumberData(ref badAnim, ref result.bad);
 		SetNumberData(ref missAnim, ref result.miss);
 
+		scoreAnim.Init();
+		maxComboAnim.Init();
+		perfectAnim.Init();
+		greatAnim.Init();
+		goodAnim.Init();
+		badAnim.Init();
+		missAnim.Init();
+
 		SetTop5Score();
 	}
 	//=========================================================

@@ -305,7 +305,7 @@ namespace GameCenter
 				bool channelClear = true;
 				if (!dataMgr.playerData.SocialAchievementList.Contains(clearCheckList[channel - 1]))
 				{
-					for (int episode = 1; episode <= 5; episode++)
+					for (int episode = 1; episode <= 3; episode++)
 					{
 						for (int stage = 1; stage <= 5; stage++)
 						{

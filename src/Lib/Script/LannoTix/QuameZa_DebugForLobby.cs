@@ -92,7 +92,7 @@ public class QuameZa_Debug : MonoBehaviour
                 {
                     tempStageIDList.Add(RHData.GetID(i, j, k));
 
-                    for (int l = 1; l <= 3; l++)
+                    for (int l = 0; l < 3; l++)
                     {
                         tempAchivementIDList.Add(RHData.GetID(i, j, k, l));
                     }
