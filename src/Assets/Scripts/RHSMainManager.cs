@@ -372,6 +372,9 @@ public class RHSMainManager  {
         selectedStageInfo = new SelectedStageInfo();
 
         stageResult = new STAGE_RESULT();
+
+        stageStatus = new StageStatus();
+        StoreStageStatus();
     }
 
 	void StoreStageStatus()
@@ -410,6 +413,7 @@ public class RHSMainManager  {
         stageResult = new STAGE_RESULT();
 
         Application.LoadLevel("Loading");
+        Time.timeScale = 1.0f;
     }
 
     #region StoryMode Routines

@@ -13,7 +13,7 @@ public class Cani : MonoBehaviour {
 	public delegate void SequenceEvent(SEQUENCE seq);
 	public delegate void ItemEvenet(BOX_ITEM itemType);
 	
-	public SequenceEvent InGameSequenceDelegate;
+	public SequenceEvent InGameSequenceDelegate = new SequenceEvent(OnSequence);
 	public PlayMotion NoteDelegate = new PlayMotion(OnNote);
 	public PlayMotion InputDelegate = new PlayMotion(OnInput);
 	public PlayJudgeMotion JudgeDelegate = new PlayJudgeMotion(OnJudge);

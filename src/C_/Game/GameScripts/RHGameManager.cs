@@ -120,6 +120,7 @@ public class RHGameManager : MonoBehaviour {
     {
         bool boxPicked = (noteMgr.itemNote[itemNotePointer - 1].pattern == 0);
         BOX_ITEM item = logicMgr.ItemClicked(boxPicked);
+        logicMgr.itemLogicMgr.OnItemPicked(item);
         aniMgr.ItemPickDelegate(item);
     }
 
@@ -300,7 +301,10 @@ public class RHGameManager : MonoBehaviour {
                 }
 
                 if (lastNote == inputNotePointer)
+                {
                     increaseInputNote();
+                    OnAttack();
+                }
             }
 
             noteFinished = true;
