@@ -18,7 +18,7 @@ public abstract class UIWidget : MonoBehaviour
 /// <summary>A text widget.</summary>
 public class UILabel : UIWidget
 {
-	string mText = "";
+	[SerializeField] string mText = "";
 
 	/// <summary>As NGUI 2.x: a null text is stored as "".</summary>
 	public string text

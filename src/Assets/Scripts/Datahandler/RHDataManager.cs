@@ -548,6 +548,10 @@ public class RHDataManager
 
     protected void UnlockRandomLevel(StageID stageID)
     {
+        if(IsSameStage( stageID, RHData.GetID(2, 3, 5)) &&
+                !playerData.playerInformation.enableRandomLevel.Contains(LEVEL_OF_DIFFICULTY.Easy))
+            playerData.playerInformation.enableRandomLevel.AddRange(randomLevelUnlockStage[stageID]);
+
         if(IsSameStage( stageID, RHData.GetID(3, 3, 5)) &&
                 !playerData.playerInformation.noticeMessageNoticed.Contains(NOTICE_MESSAGE.randomHard_ShuffleModeOpened))
         {

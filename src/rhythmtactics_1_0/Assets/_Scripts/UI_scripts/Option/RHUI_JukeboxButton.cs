@@ -2,6 +2,15 @@ using UnityEngine;
 
 public class RHUI_JukeboxButton : MonoBehaviour 
 {
+	public RHUI_JukeboxButton otherButton;
+
+	//=================================== OnClick
+	private void OnClick()
+	{
+		InActiveButton();
+		otherButton.ActiveButton();
+	}
+	//=========================================================
 	//=================================== ActiveButton
 	public void ActiveButton()
 	{
