@@ -33,6 +33,7 @@ public class RHUI_UIManager : MonoBehaviour
 		jukeBoxHandler.playingMusciID = uiData.jukeboxSongID;
 
 		gameModeHandler.InitButtonsStatelist(currentState);
+		SetModeButtons(currentState);
 		if (IsGamePlay)
 			resultHandler.ActiveResultScreen(mainMgr.selectedStageInfo.sceneState);
 		else
@@ -71,18 +72,7 @@ public class RHUI_UIManager : MonoBehaviour
 	private void OpenMode(UI_SCENE_STATE state, UI_SCENE_STATE prevState)
 	{
 		parentButtonSwitch.ActiveButtonParent(state, prevState);
-
-		//	the buttons hold the other modes in order
-		int button = 0;
-		for (int mode = 0; mode < modeButtonList.Count + 1; mode++)
-		{
-			if (mode == (int)state)
-				continue;
-			modeButtonList[button].modeButtonState = (UI_SCENE_STATE)mode;
-			modeButtonList[button].gameObject.SetActive(false);
-			modeButtonList[button].gameObject.SetActive(true);
-			button++;
-		}
+		SetModeButtons(state);
 
 		switch (state)
 		{
@@ -98,6 +88,22 @@ public class RHUI_UIManager : MonoBehaviour
 		}
 
 		messagePopup.SendMessage("ActivePopup");
+	}
+	//=========================================================
+	//=================================== SetModeButtons
+	//	the buttons hold the other modes in order
+	private void SetModeButtons(UI_SCENE_STATE state)
+	{
+		int button = 0;
+		for (int mode = 0; mode < modeButtonList.Count + 1; mode++)
+		{
+			if (mode == (int)state)
+				continue;
+			modeButtonList[button].modeButtonState = (UI_SCENE_STATE)mode;
+			modeButtonList[button].gameObject.SetActive(false);
+			modeButtonList[button].gameObject.SetActive(true);
+			button++;
+		}
 	}
 	//=========================================================
 	//=================================== GoGamePlay
