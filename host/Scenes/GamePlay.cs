@@ -49,6 +49,10 @@ public static partial class Game
 		var fever = Build.Comp<RH_FeverObject>("FeverObject", root);
 		fever.feverObject = Build.Label("FeverEffect", fever.gameObject, "FEVER!", false).gameObject;
 		fever.whiteOutObject = Build.Obj("WhiteOut", fever.gameObject, null, false);
+		Build.Comp<RHU_InActiveAtStart>("HideAtStart", fever.gameObject);
+		Build.Fill(Build.Comp<RHAU_InActiveObject>("FeverToggle", fever.gameObject), ("targetObj", 2));
+		var enableComp = Build.Comp<RHUEnableCompAwake>("EnableCompAwake", root);
+		enableComp.targetComp = enableComp.gameObject.AddComponent<MeshRenderer>();
 		Build.Comp<RH_SendMassageReceiver>("SendMessageReceiver", root);
 		var clear = Build.Comp<RHClear>("ClearSound", root);
 		clear.clip = new AudioClip("clear", 2f);
@@ -64,6 +68,7 @@ public static partial class Game
 		aim.onEnable = Build.Clip("aim_enable", 0.3f);
 		aim.onDisable = Build.Clip("aim_disable", 0.3f);
 		Build.Anim(aim.gameObject, aim.beatAni, aim.onNoteAni, aim.onNoteHalfAni, aim.onEnable, aim.onDisable).playAutomatically = false;
+		Build.Comp<RHUChangeSizeAwake>("AimSize", aim.gameObject).targetSize = Vector3.one * 1.2f;
 		var scene = Build.Comp<RHAnimationScene>("SceneAnimation", root);
 		var sequences = new List<AnimationClip>();
 		for (var s = SEQUENCE.INTRO; s <= SEQUENCE.RETIRE; s++) sequences.Add(Build.Clip("scene_" + s, 1f));
@@ -157,6 +162,9 @@ public static partial class Game
 	{
 		var root = Build.Obj("BG_" + background);
 		Build.Obj("PlayerSpawn", root, "PlayerSpawn");
+		Build.Comp<RHU_StickToGameObject>("SpawnMarker", root).targetObjectTag = "PlayerSpawn";
+		Build.Comp<QuameZa_RestoreColor>("RestoreColor", root).targetMaterial = new Material("bg_" + background);
+		Build.Comp<MeshFilter>("UV2Mesh", root).gameObject.AddComponent<QuameZa_UV2Changer>();
 		Build.Comp<RHBillBoard>("BillBoard", root);
 		Build.Comp<RHULookDown>("LookDown", Build.Obj("Tilt", root));
 		var duck = Build.Fill(Build.Comp<RHANI_CBEffect_DuckSceneAni>("DuckScene", root));

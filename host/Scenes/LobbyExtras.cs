@@ -131,7 +131,9 @@ public static partial class Game
 		popup.reviewPopup = Build.Obj("ReviewPopup", go, null, false);
 		var review = popup.reviewPopup.AddComponent<RHUI_ReviewPopup>();
 		review.reviewDescLabel = Build.Label("ReviewText", popup.reviewPopup);
-		Build.Button("Review", popup.reviewPopup, popup.reviewPopup, "OpenReviewPageURL");
+		var reviewButton = Build.Button("Review", popup.reviewPopup, popup.reviewPopup, "OpenReviewPageURL");
+		reviewButton.AddComponent<QuameZa_DisableAfterClick>().target = reviewButton.GetComponent<BoxCollider>();
+		reviewButton.AddComponent<UIButtonMessage>().functionName = "OnSignal";
 
 		BuildOptions(root, popupAnchor);
 		BuildSystemNotice(popupAnchor);
@@ -161,7 +163,10 @@ public static partial class Game
 		var close = optionPopup.AddComponent<RHCloseWindow>();
 		close.obj = optionPopup;
 		close.scale = tween;
-		Build.Button("Close", optionPopup, optionPopup, "OnClose");
+		Build.Button("Close", optionPopup, optionPopup, "OnClose").AddComponent<RHUI_GUISound>().audioClip = new AudioClip("close", 0.2f);
+		var noise = Build.Obj("Noise", optionPopup);
+		Build.Anim(noise, Build.Clip("noise", 0.5f));
+		noise.AddComponent<RHUI_NoiseActive>().animDelay = noise.AddComponent<RHUI_AnimationDelay>();
 
 		var button = Build.Label("OptionButton", root, "Option").gameObject;
 		button.AddComponent<BoxCollider>();
