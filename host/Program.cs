@@ -57,11 +57,12 @@ public static class Program
 		return go;
 	}
 
-	// The screen as the renderer stand-in shows it: the text of every visible label.
+	// The screen as the renderer stand-in shows it: the text of every visible label, and where sliders stand.
 	public static string Show()
 	{
-		var labels = UnityPlayer.AllObjects.Where(g => g.activeInHierarchy)
-			.SelectMany(g => g.GetComponents<UILabel>()).Where(l => l.enabled && !string.IsNullOrEmpty(l.text));
-		return "[" + UnityPlayer.LoadedScene + "]\n" + string.Join("\n", labels.Select(l => l.name + ": " + l.text));
+		var shown = UnityPlayer.AllObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<MonoBehaviour>()).Where(c => c.enabled);
+		var lines = shown.Select(c => c is UILabel l && l.text != "" ? l.name + ": " + l.text
+			: c is UISlider s ? (s.transform.parent != null ? s.transform.parent.name + "/" : "") + s.name + ": " + (int)System.Math.Round(s.sliderValue * 100) + "%" : null);
+		return "[" + UnityPlayer.LoadedScene + "]\n" + string.Join("\n", lines.Where(x => x != null));
 	}
 }

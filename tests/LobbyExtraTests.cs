@@ -58,14 +58,13 @@ public class LobbyExtraTests
 		string prefs = Path.Combine(Path.GetTempPath(), "rh-lobbyextra-" + System.Guid.NewGuid().ToString("N"), "PlayerPrefs.txt");
 		TestGame.Setup(prefs);
 		TestGame.Lobby();
-		TestGame.Run("click UIManager/OptionButton", "wait 0.5");
-		GameObject.Find("F_Popup/Anchor_Center/OptionPopup/MasterVolume/Slider").GetComponent<UISlider>().sliderValue = 0.25f;
-		GameObject.Find("F_Popup/Anchor_Center/OptionPopup/SFXVolume/Slider").GetComponent<UISlider>().sliderValue = 0.5f;
+		TestGame.Run("click UIManager/OptionButton", "wait 0.5", "click F_Popup/Anchor_Center/OptionPopup/MasterVolume/Slider");
+		TestGame.Run("key LeftArrow", "key LeftArrow", "click F_Popup/Anchor_Center/OptionPopup/SFXVolume/Slider", "key LeftArrow");
 		TestGame.Run("wait 0.1", "quit");
 
 		TestGame.Setup(prefs);
-		Assert.Equal(0.25f, TestGame.Main.GetVolumeInfo().master);
-		Assert.Equal(0.5f, TestGame.Main.GetVolumeInfo().sfx);
+		Assert.Equal(0.75f, TestGame.Main.GetVolumeInfo().master);
+		Assert.Equal(0.625f, TestGame.Main.GetVolumeInfo().sfx);
 	}
 
 	[Fact]

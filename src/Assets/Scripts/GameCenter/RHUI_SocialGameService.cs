@@ -5,13 +5,13 @@ public static class RHUI_SocialGameService
 	//=================================== ReportScore
 	public static void ReportScore(SOCIAL_LEADERBOARD_ID leaderboard, int score)
 	{
-		Social.ReportScore(score, leaderboard.ToString(), success => Debug.Log("ReportScore " + leaderboard + " " + score + " " + success));
+		Social.ReportScore(score, leaderboard.ToString(), success => { });
 	}
 	//=========================================================
 	//=================================== ReportProgress
 	public static void ReportProgress(SOCIAL_ACHIEVEMENT_ID achievement, double progress)
 	{
-		Social.ReportProgress(achievement.ToString(), progress, success => Debug.Log("ReportProgress " + achievement + " " + progress + " " + success));
+		Social.ReportProgress(achievement.ToString(), progress, success => { });
 	}
 	//=========================================================
 }
