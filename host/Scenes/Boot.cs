@@ -6,11 +6,16 @@ public static partial class Game
 	static void BuildCiLogo()
 	{
 		Build.Comp<RHAsyncLoad>("CI_LOGO").sceneName = SCENE.INTRO;
+		Build.Comp<RHRatioAdjust>("RatioAdjust");
+		Build.Comp<RH_TEST>("PrefsTest");
 	}
 
 	static void BuildIntro()
 	{
 		Build.Comp<RHIntro_Temp>("intro");
+		var logo = Build.Obj("intro_logo");
+		logo.AddComponent<MeshRenderer>();
+		Build.Comp<RHLamdaTest>("LogoBlink").obj = logo;
 	}
 
 	static void BuildTitle()

@@ -15,7 +15,7 @@ public static partial class Game
 
 	static void BuildGameScene()
 	{
-		Camera();
+		Camera().AddComponent<GLTest>().values = new List<float>();
 		Build.Comp<Camera>("BackgroundCamera", null, "BackgroundCamera");
 		Build.Comp<RHAudioSourcePool>("AudioSourcePool", null, "AudioSourcePool");
 		var item = Build.Comp<BoxCollider>("ItemBox", null, "GameItem");
@@ -156,6 +156,14 @@ public static partial class Game
 		var clip = Build.Clip("tutorial", 3f);
 		clip.AddEvent(new AnimationEvent { time = clip.length, functionName = "OnLoadLoadingScene" });
 		Build.Anim(tutorial, clip);
+		// A touch skips it: the fade and the sequence's end, whose event loads the stage.
+		Build.Comp<TouchAndLoadlevel>("TouchToSkip").touchBlockTime = 0.5f;
+		Build.Anim(Build.Obj("FadeIn"), Build.Clip("FadeOut", 0.5f)).playAutomatically = false;
+		var sequence = Build.Obj("Sequnce");
+		sequence.AddComponent<RHAU_LoadLevel>();
+		var end = Build.Clip("stage01_epilogue_end", 0.5f);
+		end.AddEvent(new AnimationEvent { time = end.length, functionName = "OnLoadLoadingScene" });
+		Build.Anim(sequence, end).playAutomatically = false;
 	}
 
 	static void BuildBackground(BACKGROUND background)
@@ -172,6 +180,13 @@ public static partial class Game
 		duckClip.AddEvent(new AnimationEvent { time = 1f, functionName = "ShowStart" });
 		duckClip.AddEvent(new AnimationEvent { time = 3f, functionName = "ShowEnd" });
 		Build.Anim(duck.gameObject, duckClip);
+		// The cut-scene sprite helper: Z, X and C play its animations.
+		var tool = Build.Comp<SpriteAnimationTool>("SpriteAnimationTool", root);
+		tool.zKeyAnimation = Build.Clip("z_key", 0.5f);
+		tool.xKeyAnimation = Build.Clip("x_key", 0.5f);
+		tool.cKeyAnimation = Build.Clip("c_key", 0.5f);
+		Build.Anim(tool.gameObject, tool.zKeyAnimation, tool.xKeyAnimation, tool.cKeyAnimation).playAutomatically = false;
+		Build.Fill(tool, ("particle", 1));
 	}
 
 	static void RegisterGamePrefabs()
