@@ -17,9 +17,6 @@ public abstract class UITweener : MonoBehaviour
 	float mFactor = 0f;
 	float mDirection = 1f; // +1 forward, -1 reverse
 
-	/// <summary>Where the tween is, 0 (from) to 1 (to).</summary>
-	public float tweenFactor { get { return mFactor; } }
-
 	/// <summary>Plays toward to (forward) or back toward from, from the current factor.</summary>
 	public void Play(bool forward)
 	{

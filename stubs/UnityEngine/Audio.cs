@@ -15,7 +15,6 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public bool isPlaying => (playing && !paused) || oneShots.Count > 0;
         public float time
@@ -34,7 +33,6 @@ namespace UnityEngine
             if (playing && !paused && delay <= 0) t = 0;
             playing = true; paused = false; delay = 0;
         }
-        public void Play(ulong delaySamples) => PlayDelayed(clip == null ? 0 : (float)delaySamples / 44100);
         public void PlayDelayed(float seconds) { Play(); delay = Mathf.Max(0, seconds); }
         public void PlayOneShot(AudioClip c) => PlayOneShot(c, 1f);
         public void PlayOneShot(AudioClip c, float volumeScale) { if (c != null) oneShots.Add(c.length); }
@@ -63,22 +61,18 @@ namespace UnityEngine
     public class AudioListener : Behaviour
     {
         public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     public static class AudioSettings
     {
         public static double dspTime => Time.realtimeSinceStartup;
-        public static int outputSampleRate => 44100;
     }
 
     public sealed class AnimationClip : Object
     {
         internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
         public AnimationClip() { }
-        public AnimationClip(string name, float length, WrapMode wrapMode = WrapMode.Default) { this.name = name; this.length = length; this.wrapMode = wrapMode; }
         public float length { get; set; }
-        public float frameRate { get; set; } = 60f;
         public WrapMode wrapMode { get; set; }
         public void AddEvent(AnimationEvent e) => events.Add(e);
     }
@@ -102,10 +96,8 @@ namespace UnityEngine
         public bool enabled { get; set; }
         public float speed { get; set; } = 1f;
         public float time { get; set; }
-        public float weight { get; set; } = 1f;
         public int layer { get; set; }
         public float length => clip.length;
-        public float normalizedTime { get => length > 0 ? time / length : 0; set => time = value * length; }
         public WrapMode wrapMode
         {
             get => wrap ?? (clip.wrapMode != WrapMode.Default ? clip.wrapMode : owner.wrapMode);
@@ -126,15 +118,12 @@ namespace UnityEngine
         }
         public AnimationState this[string name] => states.FirstOrDefault(s => s.name == name);
         public bool isPlaying => states.Any(s => s.enabled);
-        public bool IsPlaying(string name) => this[name]?.enabled == true;
-        public int GetClipCount() => states.Count;
         public void AddClip(AnimationClip c, string newName)
         {
             if (c == null) return;
             states.RemoveAll(s => s.name == newName);
             states.Add(new AnimationState { owner = this, clip = c, name = newName });
         }
-        public void RemoveClip(string name) => states.RemoveAll(s => s.name == name);
         public bool Play() => defaultClip != null && Play(defaultClip.name);
         public bool Play(string name)
         {
@@ -145,13 +134,8 @@ namespace UnityEngine
             st.enabled = true;
             return true;
         }
-        public bool CrossFade(string name) => Play(name);
-        public bool CrossFade(string name, float fadeLength) => Play(name);
         public void Stop() { foreach (var s in states) { s.enabled = false; s.time = 0; } }
-        public void Stop(string name) { var s = this[name]; if (s != null) { s.enabled = false; s.time = 0; } }
         public void Rewind() { foreach (var s in states) s.time = 0; }
-        public void Rewind(string name) { var s = this[name]; if (s != null) s.time = 0; }
-        public void Sample() { }
         public IEnumerator GetEnumerator() => states.ToList().GetEnumerator();
 
         internal void Tick(float dt)
@@ -190,13 +174,7 @@ namespace UnityEngine
     public sealed class Animator : Behaviour
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public float speed { get; set; } = 1f;
         public void SetFloat(string name, float value) => parameters[name] = value;
-        public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0f;
-        public void SetBool(string name, bool value) => parameters[name] = value;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
-        public void SetInteger(string name, int value) => parameters[name] = value;
-        public void SetTrigger(string name) => parameters[name] = true;
     }
 
     public sealed class ParticleSystem : Component
@@ -206,13 +184,7 @@ namespace UnityEngine
         public bool loop { get; set; } = true;
         public float duration { get; set; } = 5f;
         public bool playOnAwake { get; set; } = true;
-        public bool enableEmission { get; set; } = true;
-        public float time => t;
         public void Play() { isPlaying = true; t = 0; }
-        public void Play(bool withChildren) { foreach (var p in GetComponentsInChildren<ParticleSystem>()) if (withChildren || p == this) p.Play(); }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void Clear() { }
         internal void Tick(float dt)
         {
             if (!isPlaying) return;

@@ -9,15 +9,13 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began = 0, Ended = 3 }
 
     public struct Touch
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public static class Input
@@ -33,15 +31,7 @@ namespace UnityEngine
 
         public static Touch[] touches => (Touch[])frameTouches.Clone();
         public static int touchCount => frameTouches.Length;
-        public static Touch GetTouch(int index) => frameTouches[index];
-        public static bool multiTouchEnabled { get; set; } = true;
         public static bool GetKeyDown(KeyCode key) => frameKeys.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => false;
-        public static bool GetKey(KeyCode key) => frameKeys.Contains(key);
-        public static bool GetMouseButtonDown(int button) => button == 0 && frameTouches.Any(t => t.phase == TouchPhase.Began);
-        public static bool GetMouseButtonUp(int button) => button == 0 && frameTouches.Any(t => t.phase == TouchPhase.Ended);
-        public static bool GetMouseButton(int button) => button == 0 && frameTouches.Length > 0;
-        public static Vector3 mousePosition => frameTouches.Length > 0 ? (Vector3)frameTouches[0].position : Vector3.zero;
     }
 
     public struct Ray
@@ -50,7 +40,6 @@ namespace UnityEngine
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
         public Vector3 origin { get; set; }
         public Vector3 direction { get => dir; set => dir = value.normalized; }
-        public Vector3 GetPoint(float distance) => origin + dir * distance;
         public override string ToString() => $"Origin: {origin}, Dir: {dir}";
     }
 
@@ -58,14 +47,11 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Transform transform => collider?.transform;
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
         internal virtual bool Intersect(Ray ray, out float distance) { distance = 0; return false; }
     }
 
@@ -101,13 +87,9 @@ namespace UnityEngine
             foreach (Collider c in UnityPlayer.FindComponents(typeof(Collider)))
                 if (c.enabled && c.Intersect(ray, out float d) && d <= distance && d < bestD) { best = c; bestD = d; }
             if (best == null) return false;
-            hitInfo = new RaycastHit { collider = best, distance = bestD, point = ray.GetPoint(bestD) };
+            hitInfo = new RaycastHit { collider = best };
             return true;
         }
-        public static bool Raycast(Ray ray) => Raycast(ray, out _);
-        public static bool Raycast(Ray ray, float distance) => Raycast(ray, out _, distance);
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = float.PositiveInfinity) =>
-            Raycast(new Ray(origin, direction), out hitInfo, distance);
     }
 
     public sealed class Camera : Behaviour
@@ -115,15 +97,6 @@ namespace UnityEngine
         public static Camera main => UnityPlayer.FindComponents(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.enabled && c.go.CompareTag("MainCamera"));
         public static Camera[] allCameras => UnityPlayer.FindComponents(typeof(Camera)).Cast<Camera>().Where(c => c.enabled).ToArray();
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-        public float depth { get; set; }
-        public bool orthographic { get; set; }
-        public float orthographicSize { get; set; } = 5f;
-        public float fieldOfView { get; set; } = 60f;
-        public float aspect => (float)Screen.width / Screen.height;
-        public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; }
         public Ray ScreenPointToRay(Vector3 p) => new Ray(new Vector3(p.x, p.y, -10000f), Vector3.forward);
-        public Vector3 ScreenToWorldPoint(Vector3 p) => p;
-        public Vector3 WorldToScreenPoint(Vector3 p) => p;
     }
 }

@@ -33,8 +33,6 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 
     public static class Time
@@ -44,9 +42,6 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float timeSinceLevelLoad => time - levelLoadTime;
         public static float realtimeSinceStartup { get; internal set; }
-        public static float unscaledDeltaTime => UnityPlayer.FixedStep;
-        public static float fixedDeltaTime => UnityPlayer.FixedStep * timeScale;
-        public static int frameCount => UnityPlayer.frame;
         static float scale = 1;
         public static float timeScale { get => scale; set => scale = Math.Max(0, value); }
     }
@@ -55,40 +50,25 @@ namespace UnityEngine
     {
         public static void LoadLevel(string name) => UnityPlayer.RequestLoad(name, -1, false);
         public static void LoadLevel(int index) => UnityPlayer.RequestLoad(null, index, false);
-        public static void LoadLevelAdditive(string name) => UnityPlayer.RequestLoad(name, -1, true);
         public static AsyncOperation LoadLevelAsync(string name) => UnityPlayer.RequestLoad(name, -1, false);
-        public static AsyncOperation LoadLevelAsync(int index) => UnityPlayer.RequestLoad(null, index, false);
         public static AsyncOperation LoadLevelAdditiveAsync(string name) => UnityPlayer.RequestLoad(name, -1, true);
-        public static AsyncOperation LoadLevelAdditiveAsync(int index) => UnityPlayer.RequestLoad(null, index, true);
-        public static string loadedLevelName => UnityPlayer.LoadedScene;
-        public static int loadedLevel => UnityPlayer.scenes.FindIndex(s => s.name == UnityPlayer.LoadedScene);
-        public static int levelCount => UnityPlayer.scenes.Count;
-        public static bool isLoadingLevel => UnityPlayer.pendingLoads.Count > 0;
-        public static bool isPlaying => true;
-        public static bool isEditor => false;
         public static int targetFrameRate { get; set; } = -1;
         public static void OpenURL(string url) => UnityPlayer.Log("OpenURL " + url);
         public static void Quit() => UnityPlayer.Quit();
         public static string dataPath => Path.Combine(UnityPlayer.DataFolder, "Data");
-        public static string persistentDataPath => UnityPlayer.DataFolder;
     }
 
     public static class Debug
     {
         public static bool isDebugBuild => UnityPlayer.DebugBuild;
         public static void Log(object message) => UnityPlayer.Log(message?.ToString() ?? "Null");
-        public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => UnityPlayer.Log("Warning: " + message);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) { UnityPlayer.ErrorCount++; UnityPlayer.Log("Error: " + message); }
-        public static void LogError(object message, Object context) => LogError(message);
         public static void LogException(Exception e)
         {
             if (e is TargetInvocationException t && t.InnerException != null) e = t.InnerException;
             LogError($"{e.GetType().Name}: {e.Message}\n{e.StackTrace}");
         }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 
     public static class UnityPlayer
@@ -101,10 +81,8 @@ namespace UnityEngine
         public static bool QuitRequested { get; set; }
         public static bool DebugBuild { get; set; }
         public static int ErrorCount { get; set; }
-        public static int FrameCount => frame;
         public static string LoadedScene { get; private set; } = "";
         public static IReadOnlyList<GameObject> AllObjects => SceneObjects().ToList();
-        public static IEnumerable<string> SceneNames => scenes.Select(s => s.name);
 
         public static void RegisterScene(string name, Action build) => scenes.Add((name, build));
         public static void RegisterPrefab(string path, Func<GameObject> build) { prefabBuilders[Norm(path)] = build; prefabs.Remove(Norm(path)); }
@@ -164,8 +142,6 @@ namespace UnityEngine
         }
         public static void Key(KeyCode key) { if (keyQueue.Count == 0) keyQueue.Add(new List<KeyCode>()); keyQueue[0].Add(key); }
         public static void Click(GameObject go) => go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        public static void Pause(bool paused) => SendToAll("OnApplicationPause", paused);
-        public static void Focus(bool focused) => SendToAll("OnApplicationFocus", focused);
         public static void Quit() { SendToAll("OnApplicationQuit", null); PlayerPrefs.Save(); QuitRequested = true; }
 
         public static void Reset()
@@ -569,7 +545,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
         {
-            var dst = new GameObject(src.name, true) { tag = src.tag, layer = src.layer };
+            var dst = new GameObject(src.name, true) { tag = src.tag };
             dst.activeSelfFlag = src.activeSelfFlag;
             map[src] = dst; map[src.transform] = dst.transform;
             dst.transform.SetParentRaw(parent);

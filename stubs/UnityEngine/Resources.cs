@@ -13,20 +13,16 @@ namespace UnityEngine
     {
         internal string path;
         public string text => File.ReadAllText(path);
-        public byte[] bytes => File.ReadAllBytes(path);
     }
 
     public sealed class AudioClip : Object
     {
-        public AudioClip(string name, float length, int frequency = 44100, int channels = 2)
+        public AudioClip(string name, float length, int frequency = 44100)
         {
-            this.name = name; this.length = length; this.frequency = frequency; this.channels = channels;
+            this.name = name; this.length = length; this.frequency = frequency;
         }
         public float length { get; }
         public int frequency { get; }
-        public int channels { get; }
-        public int samples => (int)(length * frequency);
-        public bool isReadyToPlay => true;
 
         internal static AudioClip FromWav(string file)
         {
@@ -44,7 +40,7 @@ namespace UnityEngine
                 r.BaseStream.Position = next;
             }
             float len = rate > 0 && channels > 0 && bits > 0 ? (float)data / (channels * (bits / 8)) / rate : 0;
-            return new AudioClip(Path.GetFileNameWithoutExtension(file), len, rate, channels);
+            return new AudioClip(Path.GetFileNameWithoutExtension(file), len, rate);
         }
     }
 
@@ -159,15 +155,9 @@ namespace UnityEngine
 
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-        public static float GetFloat(string key, float defaultValue) => values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static void SetInt(string key, int value) { values[key] = value; Save(); }
-        public static void SetFloat(string key, float value) { values[key] = value; Save(); }
         public static void SetString(string key, string value) { values[key] = value ?? ""; Save(); }
-        public static bool HasKey(string key) => values.ContainsKey(key);
-        public static void DeleteKey(string key) { values.Remove(key); Save(); }
-        public static void DeleteAll() { values.Clear(); Save(); }
     }
 }

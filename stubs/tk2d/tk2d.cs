@@ -1,5 +1,5 @@
 // Replacement for 2D Toolkit (tk2d, asset-store plugin): only the members Radiohammer's scripts call.
-// The sprites hold their play state and frame, the text mesh its text and colour; nothing is drawn.
+// The sprites' Play/Stop/SetFrame do nothing, the text mesh holds its text and colour; nothing is drawn.
 using UnityEngine;
 
 /// <summary>tk2d's build settings: the scripts set the asset platform ("4x").</summary>
@@ -22,20 +22,15 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 /// <summary>The older tk2d animated sprite: Play and Stop its default clip.</summary>
 public class tk2dAnimatedSprite : MonoBehaviour
 {
-	public bool Playing { get; private set; }
-
-	public void Play() { Playing = true; }
-	public void Stop() { Playing = false; }
+	public void Play() { }
+	public void Stop() { }
 }
 
 /// <summary>The newer tk2d sprite animator: SetFrame on the current clip, then Play it.</summary>
 public class tk2dSpriteAnimator : MonoBehaviour
 {
-	public bool Playing { get; private set; }
-	public int CurrentFrame { get; private set; }
-
-	public void Play() { Playing = true; }
-	public void SetFrame(int currFrame) { CurrentFrame = currFrame; }
+	public void Play() { }
+	public void SetFrame(int currFrame) { }
 }
 
 /// <summary>A text mesh: tk2d rebuilds the mesh on Commit(); here text and color are only held.</summary>

@@ -16,15 +16,13 @@ namespace uSequencer
 [AttributeUsage(AttributeTargets.Class)]
 public class USequencerEventAttribute : Attribute
 {
-	public string EventPath { get; private set; }
-	public USequencerEventAttribute(string eventPath) { EventPath = eventPath; }
+	public USequencerEventAttribute(string eventPath) { }
 }
 
 [AttributeUsage(AttributeTargets.Class)]
 public class USequencerFriendlyNameAttribute : Attribute
 {
-	public string FriendlyName { get; private set; }
-	public USequencerFriendlyNameAttribute(string friendlyName) { FriendlyName = friendlyName; }
+	public USequencerFriendlyNameAttribute(string friendlyName) { }
 }
 
 /// <summary>An event on a sequence's timeline: a child (at any depth) of its USSequencer.</summary>
@@ -114,14 +112,6 @@ public class USSequencer : MonoBehaviour
 		mPlaying = false;
 		foreach (USEventBase e in new List<USEventBase>(mFired)) if (e != null) e.PauseEvent();
 		if (PlaybackPaused != null) PlaybackPaused();
-	}
-
-	/// <summary>Stops the fired events and rewinds to 0.</summary>
-	public void Stop()
-	{
-		mPlaying = false;
-		foreach (USEventBase e in new List<USEventBase>(mFired)) if (e != null) e.StopEvent();
-		RunningTime = 0f;
 	}
 
 	protected void Update()
