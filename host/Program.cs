@@ -17,8 +17,16 @@ public static class Program
 		string line;
 		while (!UnityPlayer.QuitRequested && (line = Console.ReadLine()) != null)
 			Run(line);
-		if (!UnityPlayer.QuitRequested) UnityPlayer.Quit();
+		if (!UnityPlayer.QuitRequested) Quit();
 		return 0;
+	}
+
+	// The player leaves the game as a phone closes it: pause, focus lost, quit.
+	static void Quit()
+	{
+		UnityPlayer.Pause(true);
+		UnityPlayer.Focus(false);
+		UnityPlayer.Quit();
 	}
 
 	// One command: wait SECONDS, tap [PATH], item, click PATH, key NAME, show, quit.
@@ -45,7 +53,7 @@ public static class Program
 				break;
 			case "key": UnityPlayer.Key(Enum.Parse<KeyCode>(arg, true)); UnityPlayer.Frame(); break;
 			case "show": Console.WriteLine(Show()); break;
-			case "quit": UnityPlayer.Quit(); break;
+			case "quit": Quit(); break;
 			default: Console.WriteLine("unknown command: " + words[0]); break;
 		}
 	}

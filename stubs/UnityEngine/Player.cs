@@ -142,6 +142,8 @@ namespace UnityEngine
         }
         public static void Key(KeyCode key) { if (keyQueue.Count == 0) keyQueue.Add(new List<KeyCode>()); keyQueue[0].Add(key); }
         public static void Click(GameObject go) => go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        public static void Pause(bool paused) => SendToAll("OnApplicationPause", paused);
+        public static void Focus(bool focused) => SendToAll("OnApplicationFocus", focused);
         public static void Quit() { SendToAll("OnApplicationQuit", null); PlayerPrefs.Save(); QuitRequested = true; }
 
         public static void Reset()
