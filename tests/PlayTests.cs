@@ -8,7 +8,7 @@ public class PlayTests
 	// note_a: taps at 2.0, 3.0, ... 21.0 s of the music; items at 6.5 (good), 12.5 (good), 16.5 (bad).
 	static RHGameManager Game => GameObject.Find("GameManager").GetComponent<RHGameManager>();
 	static RHGameLogic Logic => GameObject.Find("GameManager").GetComponent<RHGameLogic>();
-	static AudioSource Music => GameObject.Find("GameManager/AudioManager")?.GetComponent<AudioSource>();
+	static AudioSource Music => TestGame.Music;
 
 	static void StartTrack()
 	{
@@ -17,11 +17,7 @@ public class PlayTests
 		TestGame.Main.StartTrackPlay(CHARACTER.JULY_ANN, "0101");
 	}
 
-	// Runs until a song's music starts (the intro sequence before it), then until its music time reaches t.
-	static void RunTo(float t)
-	{
-		for (int i = 0; i < 60 * 60 && !(Music != null && Music.isPlaying && Music.time >= t - UnityPlayer.FixedStep / 2); i++) UnityPlayer.Frame();
-	}
+	static void RunTo(float t) => TestGame.RunToMusicTime(t);
 
 	// A touch on the play field judged at music time t (the frame's FixedUpdate reads the music time before it
 	// advances); the judge counts two frames later.

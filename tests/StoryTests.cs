@@ -15,12 +15,10 @@ public class StoryTests
 		TestGame.Run("click F_Popup/Anchor_Center/MessagePopup/Tutorial/Close", "click UIManager/A_StoryMode/StageButtons/Stage1");
 		Assert.Equal("Reach a 5 combo", GameObject.Find("UIManager/A_StoryMode/StagePopup/Mission2").GetComponent<UILabel>().text);
 		TestGame.Run("click UIManager/A_StoryMode/StagePopup/Play", "wait 3.6", "wait 4", "tap", "wait 0.2", "tap");
-		var game = GameObject.Find("GameManager").GetComponent<RHGameManager>();
-		var music = game.audioMgr.GetComponent<AudioSource>();
-		while (!music.isPlaying) UnityPlayer.Frame();
-		foreach (var note in game.noteMgr.inputNote)
+		TestGame.RunToMusicTime(0f);
+		foreach (var note in GameObject.Find("GameManager").GetComponent<RHGameManager>().noteMgr.inputNote)
 		{
-			while (!(music.isPlaying && music.time >= note.hitTime - UnityPlayer.FixedStep / 2)) UnityPlayer.Frame();
+			TestGame.RunToMusicTime(note.hitTime);
 			if (note.hitTime % 4 != 1) TestGame.Run("tap");    // every fourth note missed: the combo stays under 5
 		}
 		UnityPlayer.Run(12f);

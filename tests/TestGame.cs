@@ -34,6 +34,14 @@ public static class TestGame
 
 	public static RHSMainManager Main => RHSMainManager.Instance;
 
+	public static AudioSource Music => GameObject.Find("GameManager/AudioManager")?.GetComponent<AudioSource>();
+
+	// Runs until a song's music starts (the intro sequence before it), then until its music time reaches t.
+	public static void RunToMusicTime(float t)
+	{
+		for (int i = 0; i < 60 * 60 && !(Music != null && Music.isPlaying && Music.time >= t - UnityPlayer.FixedStep / 2); i++) UnityPlayer.Frame();
+	}
+
 	static void SetStatic(System.Type type, string field, object value)
 	{
 		type.GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static).SetValue(null, value);
