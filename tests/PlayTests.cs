@@ -79,11 +79,13 @@ public class PlayTests
 	public void ItemBoxesChangeLifeFeverOrJudge()
 	{
 		StartTrack();
-		for (int n = 0; n < 4; n++) TapAt(2f + n);
+		TapAt(2f, "item");                  // no box before the first item note: a tap there picks nothing
+		for (int n = 1; n < 4; n++) TapAt(2f + n);
 		RunTo(6.6f);                        // the note at 6.0 missed: life 90; the good box is out
 		var before = (Logic.HP, Logic.fever, Logic.judgeItem);
-		TestGame.Run("item");
+		TestGame.Run("item", "item");       // one pick a box
 		Assert.Equal(1, TestGame.Main.stageResult.boxItemPositive);
+		Assert.Equal(0, UnityPlayer.ErrorCount);
 		Assert.True(Logic.HP == 100f || Logic.fever == before.fever + 15 || Logic.judgeItem == 1.5f);
 		for (int n = 5; n < 15; n++) TapAt(2f + n);
 		RunTo(16.6f);                       // the bad box is out
@@ -91,6 +93,36 @@ public class PlayTests
 		TestGame.Run("item");
 		Assert.Equal(1, TestGame.Main.stageResult.boxItemNagative);
 		Assert.True(Logic.HP == before.HP - 10 || Logic.fever == Math.Max(0, before.fever - 10) && Logic.HP == before.HP || Logic.judgeItem == 0.7f);
+	}
+
+	[Fact]
+	public void OwnedRecoveryItemHealsEveryFiveSeconds()
+	{
+		TestGame.Setup();
+		TestGame.Lobby();
+		TestGame.Main.userInfo.ownedItem[ITEM.RECOVERY] = 1;
+		TestGame.Main.StartTrackPlay(CHARACTER.JULY_ANN, "0101");
+		RunTo(2.2f);                        // the note at 2.0 missed: life 90
+		Assert.Equal(90f, Logic.HP);
+		for (int n = 1; n <= 10; n++) TapAt(2f + n);
+		Assert.Equal(92f, Logic.HP);        // 1 life every 5 s
+	}
+
+	// Leftover from a long session, the clock still starts the music on the same frame.
+	[Fact]
+	public void MusicStartsOnTheSameFrameLateInASession()
+	{
+		int FramesToMusic(float waited)
+		{
+			TestGame.Setup();
+			UnityPlayer.Run(waited);
+			TestGame.Lobby();
+			TestGame.Main.StartTrackPlay(CHARACTER.JULY_ANN, "0101");
+			int frames = 0;
+			for (; !(Music != null && Music.isPlaying); frames++) UnityPlayer.Frame();
+			return frames;
+		}
+		Assert.Equal(FramesToMusic(0), FramesToMusic(200));
 	}
 
 	[Fact]

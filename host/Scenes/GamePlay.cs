@@ -9,8 +9,9 @@ public static partial class Game
 
 	static void BuildLoading()
 	{
-		Build.Comp<RHStageLoader>("StageLoader", null, "GameStarter");
-		Build.Label("LoadingLabel", Build.Obj("Loading"), "Loading...");
+		// The label goes with the loader, which RHStageLoader destroys when the stage is loaded.
+		var loader = Build.Comp<RHStageLoader>("StageLoader", null, "GameStarter");
+		Build.Label("LoadingLabel", Build.Obj("Loading", loader.gameObject), "Loading...");
 	}
 
 	static void BuildGameScene()
@@ -18,8 +19,6 @@ public static partial class Game
 		Camera().AddComponent<GLTest>().values = new List<float>();
 		Build.Comp<Camera>("BackgroundCamera", null, "BackgroundCamera");
 		Build.Comp<RHAudioSourcePool>("AudioSourcePool", null, "AudioSourcePool");
-		var item = Build.Comp<BoxCollider>("ItemBox", null, "GameItem");
-		item.transform.position = ItemBoxPosition;
 
 		var root = Build.Obj("GameManager");
 		var game = root.AddComponent<RHGameManager>();
@@ -50,7 +49,11 @@ public static partial class Game
 		fever.feverObject = Build.Label("FeverEffect", fever.gameObject, "FEVER!", false).gameObject;
 		fever.whiteOutObject = Build.Obj("WhiteOut", fever.gameObject, null, false);
 		Build.Comp<RHU_InActiveAtStart>("HideAtStart", fever.gameObject);
-		Build.Fill(Build.Comp<RHAU_InActiveObject>("FeverToggle", fever.gameObject), ("targetObj", 2));
+		// The white-out's end (an animation event) turns the fever effect and the white-out off.
+		var whiteOut = Build.Clip("white_out", 0.5f);
+		whiteOut.AddEvent(new AnimationEvent { time = whiteOut.length, functionName = "InActiveObj" });
+		Build.Anim(fever.whiteOutObject, whiteOut);
+		fever.whiteOutObject.AddComponent<RHAU_InActiveObject>().targetObj = new[] { fever.feverObject, fever.whiteOutObject };
 		var enableComp = Build.Comp<RHUEnableCompAwake>("EnableCompAwake", root);
 		enableComp.targetComp = enableComp.gameObject.AddComponent<MeshRenderer>();
 		Build.Comp<RH_SendMassageReceiver>("SendMessageReceiver", root);
@@ -74,6 +77,11 @@ public static partial class Game
 		for (var s = SEQUENCE.INTRO; s <= SEQUENCE.RETIRE; s++) sequences.Add(Build.Clip("scene_" + s, 1f));
 		scene.seqAnimations = sequences.ToArray();
 		Build.Anim(scene.gameObject, scene.seqAnimations).playAutomatically = false;
+		// The item box comes out on an item note and goes when picked.
+		var box = Build.Comp<RHAnimationItemBox>("ItemBoxAnimation", root);
+		box.itemBox = Build.Obj("ItemBox", box.gameObject, "GameItem", false);
+		box.itemBox.AddComponent<BoxCollider>();
+		box.itemBox.transform.position = ItemBoxPosition;
 		var pool = Build.Comp<RH_MonsterPooling>("MonsterPool", root);
 		var monster = Build.Comp<RHUSequencerMonster>("Monster_A", pool.gameObject);
 		Build.Anim(monster.gameObject, Build.Clip("monster_attack", 1f)).playAutomatically = false;
@@ -87,10 +95,15 @@ public static partial class Game
 		var hud = Build.Obj("InGameUI");
 		var life = Build.Comp<RHUI_LifeSlider>("LifeSlider", hud);
 		life.logicMgr = logic;
+		life.sliderAniSpeed = 150f;
 		Build.Fill(life);
 		var fever = Build.Comp<RHFeverSlider>("FeverSlider", hud);
 		fever.logicMgr = logic;
 		Build.Fill(fever);
+		fever.sliderUI.sliderValue = 0;
+		var speaker = Build.Comp<RHUI_Speaker>("SpeakerAnimator", hud);
+		speaker.logicMgr = logic;
+		speaker.targetAnimator = speaker.gameObject.AddComponent<Animator>();
 		var score = Build.Comp<RHScoreViewer>("Score", hud);
 		score.scoreLabe = Build.Label("ScoreLabel", score.gameObject, "0");
 		var combo = Build.Comp<RHUI_ComboLebel>("Combo", hud);

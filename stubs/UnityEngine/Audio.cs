@@ -65,7 +65,7 @@ namespace UnityEngine
 
     public static class AudioSettings
     {
-        public static double dspTime => Time.realtimeSinceStartup;
+        public static double dspTime => Time.realClock;
     }
 
     public sealed class AnimationClip : Object

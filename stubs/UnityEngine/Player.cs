@@ -25,7 +25,7 @@ namespace UnityEngine
         internal string method;
         internal object wait;
         internal int waitFrame, stepFrame = -1;
-        internal float waitUntil;
+        internal double waitUntil;
         internal bool done;
     }
 
@@ -37,11 +37,12 @@ namespace UnityEngine
 
     public static class Time
     {
-        internal static float levelLoadTime;
+        // The clock is kept in double (the sum of the frames' steps) and handed out as floats, as Unity's is.
+        internal static double clock, realClock, levelLoadTime;
         public static float deltaTime { get; internal set; } = UnityPlayer.FixedStep;
-        public static float time { get; internal set; }
-        public static float timeSinceLevelLoad => time - levelLoadTime;
-        public static float realtimeSinceStartup { get; internal set; }
+        public static float time => (float)clock;
+        public static float timeSinceLevelLoad => (float)(clock - levelLoadTime);
+        public static float realtimeSinceStartup => (float)realClock;
         static float scale = 1;
         public static float timeScale { get => scale; set => scale = Math.Max(0, value); }
     }
@@ -103,8 +104,8 @@ namespace UnityEngine
         {
             frame++;
             Time.deltaTime = FixedStep * Time.timeScale;
-            Time.time += Time.deltaTime;
-            Time.realtimeSinceStartup += FixedStep;
+            Time.clock += 1.0 / 60 * Time.timeScale;
+            Time.realClock += 1.0 / 60;
             Input.BeginFrame(touchQueue.Count > 0 ? touchQueue[0] : null, keyQueue.Count > 0 ? keyQueue[0] : null);
             if (touchQueue.Count > 0) touchQueue.RemoveAt(0);
             if (keyQueue.Count > 0) keyQueue.RemoveAt(0);
@@ -153,7 +154,7 @@ namespace UnityEngine
             pendingLoads.Clear(); destroyQueue.Clear(); delayedDestroys.Clear(); deferred.Clear();
             touchQueue.Clear(); keyQueue.Clear(); Input.EndFrame();
             frame = 0; deferDepth = 0; buildingAsset = false;
-            Time.time = 0; Time.realtimeSinceStartup = 0; Time.levelLoadTime = 0; Time.timeScale = 1; Time.deltaTime = FixedStep;
+            Time.clock = 0; Time.realClock = 0; Time.levelLoadTime = 0; Time.timeScale = 1; Time.deltaTime = FixedStep;
             prefsPath = null; PlayerPrefs.Load(); Resources.ClearCache();
             QuitRequested = false; ErrorCount = 0; LoadedScene = "";
             Screen.width = 1280; Screen.height = 720;
@@ -171,7 +172,7 @@ namespace UnityEngine
         static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
         internal static readonly List<(string name, bool additive, AsyncOperation op)> pendingLoads = new List<(string, bool, AsyncOperation)>();
         static readonly List<Object> destroyQueue = new List<Object>();
-        static readonly List<(Object obj, float at)> delayedDestroys = new List<(Object, float)>();
+        static readonly List<(Object obj, double at)> delayedDestroys = new List<(Object, double)>();
         static readonly List<Coroutine> routines = new List<Coroutine>();
         static readonly List<List<Touch>> touchQueue = new List<List<Touch>>();
         static readonly List<List<KeyCode>> keyQueue = new List<List<KeyCode>>();
@@ -350,14 +351,14 @@ namespace UnityEngine
         {
             if (obj is null || obj.destroyed) return;
             if (obj is Transform) { Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead."); return; }
-            if (t > 0) delayedDestroys.Add((obj, Time.time + t));
+            if (t > 0) delayedDestroys.Add((obj, Time.clock + t));
             else if (!obj.destroyQueued) { obj.destroyQueued = true; destroyQueue.Add(obj); }
         }
 
         static void EndOfFrame()
         {
             for (int i = delayedDestroys.Count - 1; i >= 0; i--)
-                if (delayedDestroys[i].at <= Time.time) { QueueDestroy(delayedDestroys[i].obj, 0); delayedDestroys.RemoveAt(i); }
+                if (delayedDestroys[i].at <= Time.clock) { QueueDestroy(delayedDestroys[i].obj, 0); delayedDestroys.RemoveAt(i); }
             while (destroyQueue.Count > 0)
             {
                 var list = destroyQueue.ToList(); destroyQueue.Clear();
@@ -439,7 +440,7 @@ namespace UnityEngine
             catch (Exception e) { Debug.LogException(e); Finish(co); return; }
             var cur = co.routine.Current;
             co.wait = cur; co.waitFrame = frame;
-            if (cur is WaitForSeconds w) co.waitUntil = Time.time + w.seconds;
+            if (cur is WaitForSeconds w) co.waitUntil = Time.clock + w.seconds;
             else if (cur is IEnumerator nested) co.wait = StartRoutine(co.owner, nested, null);
         }
 
@@ -452,7 +453,7 @@ namespace UnityEngine
 
         static bool Ready(Coroutine co) => co.wait switch
         {
-            WaitForSeconds _ => Time.time >= co.waitUntil - 1e-5f && frame > co.waitFrame,
+            WaitForSeconds _ => Time.clock >= co.waitUntil - 1e-5 && frame > co.waitFrame,
             Coroutine c => c.done,
             AsyncOperation a => a.isDone,
             _ => frame > co.waitFrame,
@@ -503,7 +504,7 @@ namespace UnityEngine
                     foreach (var g in SceneObjects().Where(g => g.transform.parentTf == null).ToList())
                         if (!g.dontDestroy) DestroyNow(g);
                     LoadedScene = name;
-                    Time.levelLoadTime = Time.time;
+                    Time.levelLoadTime = Time.clock;
                 }
                 deferDepth++;
                 try { scenes.First(s => s.name == name).build(); }

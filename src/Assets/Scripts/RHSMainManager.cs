@@ -373,6 +373,7 @@ public class RHSMainManager  {
 
         stageResult = new STAGE_RESULT();
 
+        mainState = MAIN_STATE.PLAYING;
         stageStatus = new StageStatus();
         StoreStageStatus();
     }
