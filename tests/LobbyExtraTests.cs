@@ -134,19 +134,23 @@ public class LobbyExtraTests
 	public void BuyingTakesTheCostOnlyWhenCoinsSuffice()
 	{
 		TestGame.Setup();
-		TestGame.Lobby();
 		var user = TestGame.Main.userInfo;
 		user.coin = 1000;
+		TestGame.Lobby();
+		Assert.Equal("1,000", Text("UIManager/Shop/CoinTicket/coinLabel"));
 		user.ownedItem[ITEM.COMBO_START] = 0;
 		TestGame.Run("click UIManager/Shop/ComboStart", "click UIManager/Shop/Buy", "wait 0.1");
 		Assert.Equal(1, user.ownedItem[ITEM.COMBO_START]);
 		Assert.Equal(100, user.coin);
 		Assert.Equal(1, PlayerPrefs.GetInt("ITEM_COMBO_START"));
 		Assert.Equal("1", Text("UIManager/Shop/ComboStart/Count/OwnedComboStart"));
+		TestGame.Run("wait 0.1");
+		Assert.Equal("100", Text("UIManager/Shop/CoinTicket/coinLabel"));
 
-		TestGame.Run("click UIManager/Shop/Buy", "wait 0.1");
+		TestGame.Run("click UIManager/Shop/Buy", "wait 0.2");
 		Assert.Equal(1, user.ownedItem[ITEM.COMBO_START]);
 		Assert.Equal(100, user.coin);
+		Assert.Equal("100", Text("UIManager/Shop/CoinTicket/coinLabel"));
 	}
 
 	[Fact]

@@ -14,12 +14,16 @@ public class RHUI_DrawCoinTicket : MonoBehaviour {
 	
 	void Awake()
 	{
-		
+		coin = RHSMainManager.Instance.userInfo.coin;
+		ticket = RHSMainManager.Instance.iTICKET_POINT;
 	}
 	
 	// Update is called once per frame
 	void Update()
 	{
-		
+		coin += Mathf.Clamp(RHSMainManager.Instance.userInfo.coin - coin, -numChangeSpeed, numChangeSpeed);
+		ticket += Mathf.Clamp(RHSMainManager.Instance.iTICKET_POINT - ticket, -numChangeSpeed, numChangeSpeed);
+		coinLabel.text = QuameZa_NumberComma.AddCommaToNumber(coin);
+		ticketLabel.text = QuameZa_NumberComma.AddCommaToNumber(ticket);
 	}
 }
