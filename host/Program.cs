@@ -29,7 +29,7 @@ public static class Program
 		UnityPlayer.Quit();
 	}
 
-	// One command: wait SECONDS, tap [PATH], item, click PATH, key NAME, show, quit.
+	// One command: wait SECONDS, tap [PATH], item, click PATH, drag PATH PIXELS, key NAME, show, quit.
 	public static void Run(string line)
 	{
 		string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
@@ -49,6 +49,12 @@ public static class Program
 				break;
 			case "click":
 				if (Find(arg) is GameObject button) UnityPlayer.Click(button);
+				UnityPlayer.Frame();
+				break;
+			case "drag":
+				int cut = arg.LastIndexOf(' ');
+				if (Find(arg.Substring(0, cut)) is GameObject dragged)
+					dragged.SendMessage("OnDrag", new Vector2(0, float.Parse(arg.Substring(cut + 1), CultureInfo.InvariantCulture)), SendMessageOptions.DontRequireReceiver);
 				UnityPlayer.Frame();
 				break;
 			case "key": UnityPlayer.Key(Enum.Parse<KeyCode>(arg, true)); UnityPlayer.Frame(); break;

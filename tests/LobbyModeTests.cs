@@ -84,6 +84,25 @@ public class LobbyModeTests
 		Assert.All(Cells<RHUI_CellMessage>("B_TrackPlayMode"), c => Assert.StartsWith("01", c.musicID));
 	}
 
+	// After UnlockAll the header over the track or jukebox list shows the channel of the cell under it: Ann's
+	// at the top, then Wayne's and Lita's as drags of a channel's height scroll the list.
+	[Theory]
+	[InlineData(1, "B_TrackPlayMode", 1900)]
+	[InlineData(3, "D_JukeBoxMode", 2200)]
+	public void ListHeaderShowsTheChannelOfTheCellDraggedUnderIt(int modeButton, string screen, int channelHeight)
+	{
+		TestGame.Setup();
+		TestGame.Lobby();
+		TestGame.Run("click UIManager/Debug/UnlockAll", "wait 1", "click UIManager/GameModeButtons/ModeButton" + modeButton, "wait 0.5");
+		string[][] channels = { new[] { "characterNameList0: Channel Ann", "themeNameList0: Cherry Blossom Love" },
+			new[] { "characterNameList1: Channel Wayne", "themeNameList1: Alien Attack" }, new[] { "characterNameList2: Channel Lita", "themeNameList2: Nightmare" } };
+		for (int c = 0; c < 3; c++)
+		{
+			if (c > 0) TestGame.Run("drag UIManager/" + screen + "/ListPanel/Grid/item12 " + channelHeight, "wait 0.1");
+			Assert.Equal(channels[c], Shown(GameObject.Find("UIManager/" + screen + "/ListHeader")));
+		}
+	}
+
 	[Fact]
 	public void RandomScoreEntersTheTop5InOrderAndTheLowestDropsOut()
 	{

@@ -5,18 +5,19 @@ using UnityEngine;
 public static partial class Game
 {
 	static readonly string[] CharacterNames = { "Ann", "Wayne", "Lita" };
+	static readonly string[] ThemeNames = { "Cherry Blossom Love", "Alien Attack", "Nightmare" };
 
 	static RHUI_TrackPlayHandler BuildTrackScreen(GameObject screen, GameObject root, GameObject popupAnchor)
 	{
 		var handler = screen.AddComponent<RHUI_TrackPlayHandler>();
 		handler.characterSelect = CharacterSelect(screen);
 		handler.listViewParent = ListView(screen, out handler.daggablePanel);
-		handler.listViewEmptyCell = UnityPlayer.Asset(() => Build.Obj("EmptyCell"));
+		handler.listViewEmptyCell = UnityPlayer.Asset(() => ListCell(Build.Obj("EmptyCell")));
 		handler.listViewTitleCell = TitleCell();
 		handler.listViewMusicCell = UnityPlayer.Asset(() =>
 		{
 			var cell = Build.Comp<RHUI_CellInfo>("TrackCell");
-			cell.gameObject.AddComponent<BoxCollider>();
+			ListCell(cell.gameObject);
 			cell.gameObject.AddComponent<RHUI_CellMessage>();
 			cell.musicTitle = Build.Label("Title", cell.gameObject);
 			cell.medalList = new List<GameObject>();
@@ -79,12 +80,12 @@ public static partial class Game
 		handler.audioSource = screen.AddComponent<AudioSource>();
 		handler.audioSource.playOnAwake = false;
 		handler.listViewParent = ListView(screen, out handler.daggablePanel);
-		handler.listViewEmptyCell = UnityPlayer.Asset(() => Build.Obj("EmptyCell"));
+		handler.listViewEmptyCell = UnityPlayer.Asset(() => ListCell(Build.Obj("EmptyCell")));
 		handler.listViewTitleCell = TitleCell();
 		handler.listViewMusicCell = UnityPlayer.Asset(() =>
 		{
 			var cell = Build.Comp<RHUI_JukeboxCellInfo>("JukeboxCell");
-			cell.gameObject.AddComponent<BoxCollider>();
+			ListCell(cell.gameObject);
 			cell.gameObject.AddComponent<RHUI_JukeboxCellMessage>();
 			cell.musicTitle = Build.Label("Title", cell.gameObject);
 			cell.playingMark = Build.Label("PlayingMark", cell.gameObject, "PLAYING").gameObject;
@@ -114,7 +115,8 @@ public static partial class Game
 		return button.AddComponent<RHUI_JukeboxButton>();
 	}
 
-	// The scrolled list: a panel that the cells drag and its grid, enabled by the handler once the cells are in.
+	// The scrolled list: a panel that the cells drag and its grid, enabled by the handler once the cells are in,
+	// right of the screen's buttons; the header over its top cell shows that cell's channel.
 	static UIGrid ListView(GameObject screen, out UIDraggablePanel panel)
 	{
 		var panelObject = Build.Obj("ListPanel", screen);
@@ -123,7 +125,22 @@ public static partial class Game
 		var grid = Build.Comp<UIGrid>("Grid", panelObject);
 		grid.cellHeight = 100;
 		grid.enabled = false;
+		panelObject.transform.localPosition = new Vector3(1000, 0, 0);
+		var header = Build.Fill(Build.Comp<RHUI_ScrollViewTitleNameChange>("ListHeader", screen), ("backgroundList", 3), ("characterNameList", 3), ("themeNameList", 3));
+		header.transform.localPosition = panelObject.transform.localPosition;
+		for (int i = 0; i < 3; i++)
+		{
+			header.characterNameList[i].AddComponent<UILabel>().text = "Channel " + CharacterNames[i];
+			header.themeNameList[i].AddComponent<UILabel>().text = ThemeNames[i];
+		}
 		return grid;
+	}
+
+	// A list cell with a collider of the cell's size, as NGUI's widget colliders: drags and the list header find it.
+	static GameObject ListCell(GameObject cell)
+	{
+		cell.AddComponent<BoxCollider>().size = new Vector3(600, 100, 1);
+		return cell;
 	}
 
 	// An episode title cell (track list and jukebox): channel name, episode number, NEW mark.
