@@ -1,4 +1,5 @@
 // Story mode: a stage chosen in the lobby, played, cleared; its missions, the next stage and the unlocks.
+using System.Linq;
 using QuameZa.Data;
 using UnityEngine;
 using Xunit;
@@ -29,6 +30,17 @@ public class StoryTests
 		Assert.DoesNotContain(RHData.GetID(1, 1, 1, 1), Progress.earnedAchievementList);
 		Assert.Contains(RHData.GetID(1, 1, 1, 2), Progress.earnedAchievementList);
 		Assert.True(GameObject.Find("UIManager/StoryResult") != null);
+	}
+
+	[Fact]
+	public void EachChannelShowsOnlyItsOwnEpisodes()
+	{
+		TestGame.Setup();
+		TestGame.Lobby();
+		TestGame.Run("click UIManager/Debug/UnlockAll", "wait 0.5", "click UIManager/A_StoryMode/ChannelButtons/NextChannel", "wait 1");
+		Assert.Equal(new[] { "EpisodeTitle21: Episode 2-1" }, Program.Show().Split('\n').Where(l => l.StartsWith("EpisodeTitle")));
+		TestGame.Run("click UIManager/A_StoryMode/ChannelButtons/PrevChannel", "wait 1");
+		Assert.Equal(new[] { "EpisodeTitle13: Episode 1-3" }, Program.Show().Split('\n').Where(l => l.StartsWith("EpisodeTitle")));
 	}
 
 	[Fact]

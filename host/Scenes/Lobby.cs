@@ -73,15 +73,17 @@ public static partial class Game
 		story.episode.episodeWholeList = new List<GameObject>();
 		story.episode.activeButtonWholeList = new List<GameObject>();
 		story.episode.inactiveButtonWholeList = new List<GameObject>();
+		// Each channel object holds its own episodes: RHUI_ChannelSelect hides the previous channel with them.
 		for (int c = 1; c <= 3; c++)
 			for (int e = 1; e <= 3; e++)
 			{
-				var title = Build.Label("EpisodeTitle" + c + e, story.episode.gameObject, "Episode " + c + "-" + e, false).gameObject;
+				var channel = story.channel.channelList[c - 1];
+				var title = Build.Label("EpisodeTitle" + c + e, channel, "Episode " + c + "-" + e, false).gameObject;
 				story.episode.episodeWholeList.Add(title);
 				for (int s = 1; s <= 5; s++)
 					BuildStage(title, e, s);
-				story.episode.activeButtonWholeList.Add(Build.Obj("EpisodeOn" + c + e, story.episode.gameObject));
-				story.episode.inactiveButtonWholeList.Add(Build.Obj("EpisodeOff" + c + e, story.episode.gameObject));
+				story.episode.activeButtonWholeList.Add(Build.Obj("EpisodeOn" + c + e, channel));
+				story.episode.inactiveButtonWholeList.Add(Build.Obj("EpisodeOff" + c + e, channel));
 			}
 		for (int e = 1; e <= 3; e++)
 			Build.Button("Episode" + e, hs, hs, "GoEpisode" + e);
