@@ -68,6 +68,25 @@ public class LobbyExtraTests
 	}
 
 	[Fact]
+	public void ReviewAndOptionPopupsCloseAndOptionOpensAgain()
+	{
+		TestGame.Setup();
+		TestGame.Main.dataManager.GetNoticeList().Insert(0, NOTICE_MESSAGE.requestReview);
+		TestGame.Lobby();
+		var log = CaptureLog();
+		TestGame.Run("wait 1", "click " + Popup + "ReviewPopup/Close", "wait 0.5");
+		Assert.Null(GameObject.Find(Popup + "ReviewPopup"));
+		Assert.DoesNotContain(log, l => l.StartsWith("OpenURL"));
+		for (int i = 0; i < 2; i++)
+		{
+			TestGame.Run("click UIManager/OptionButton", "wait 0.5");
+			Assert.Contains("Title: Options", Program.Show());
+			TestGame.Run("click F_Popup/Anchor_Center/OptionPopup/Close", "wait 0.5");
+			Assert.DoesNotContain("Title: Options", Program.Show());
+		}
+	}
+
+	[Fact]
 	public void UnlockAllOpensEveryStageAndResetClosesThem()
 	{
 		TestGame.Setup();

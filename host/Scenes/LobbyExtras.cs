@@ -134,6 +134,7 @@ public static partial class Game
 		var reviewButton = Build.Button("Review", popup.reviewPopup, popup.reviewPopup, "OpenReviewPageURL");
 		reviewButton.AddComponent<QuameZa_DisableAfterClick>().target = reviewButton.GetComponent<BoxCollider>();
 		reviewButton.AddComponent<UIButtonMessage>().functionName = "OnSignal";
+		CloseWindow(popup.reviewPopup);
 
 		BuildOptions(root, popupAnchor);
 		BuildSystemNotice(popupAnchor);
@@ -160,10 +161,7 @@ public static partial class Game
 		facebook.AddComponent<RHUI_FacebookConnect>();
 		facebook.AddComponent<BoxCollider>();
 		facebook.AddComponent<UIButtonMessage>().functionName = "OpenFacebook";
-		var close = optionPopup.AddComponent<RHCloseWindow>();
-		close.obj = optionPopup;
-		close.scale = tween;
-		Build.Button("Close", optionPopup, optionPopup, "OnClose").AddComponent<RHUI_GUISound>().audioClip = new AudioClip("close", 0.2f);
+		CloseWindow(optionPopup);
 		var noise = Build.Obj("Noise", optionPopup);
 		Build.Anim(noise, Build.Clip("noise", 0.5f));
 		noise.AddComponent<RHUI_NoiseActive>().animDelay = noise.AddComponent<RHUI_AnimationDelay>();
@@ -171,6 +169,21 @@ public static partial class Game
 		var button = Build.Label("OptionButton", root, "Option").gameObject;
 		button.AddComponent<BoxCollider>();
 		button.AddComponent<RHUI_OptionButton>().optionPopup = optionPopup;
+	}
+
+	// A popup's Close: RHCloseWindow plays its closing tween (one to zero), whose end sends OnClosed to turn the popup off.
+	static void CloseWindow(GameObject popup)
+	{
+		var closing = popup.AddComponent<TweenScale>();
+		closing.to = Vector3.zero;
+		closing.duration = 0.2f;
+		closing.eventReceiver = popup;
+		closing.callWhenFinished = "OnClosed";
+		closing.enabled = false;
+		var close = popup.AddComponent<RHCloseWindow>();
+		close.obj = popup;
+		close.scale = closing;
+		Build.Button("Close", popup, popup, "OnClose").AddComponent<RHUI_GUISound>().audioClip = new AudioClip("close", 0.2f);
 	}
 
 	// The Escape notice: "quit the game?" with Close and Quit.

@@ -1,7 +1,8 @@
 // Replacement for NGUI 2.x (asset-store plugin): UITweener and TweenScale.
 // Only the members Radiohammer's scripts call. A tween runs while enabled: each Update it moves
 // its factor by Time.deltaTime / duration (forward or back), samples it, and at 1 (or 0 going
-// back) calls onFinished and disables itself, as NGUI 2.x's "Once" style does (linear only).
+// back) calls onFinished, sends callWhenFinished to eventReceiver and disables itself, as NGUI 2.x's
+// "Once" style does (linear only).
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -10,6 +11,10 @@ public abstract class UITweener : MonoBehaviour
 
 	/// <summary>Called when the tween reaches its end (NGUI 2.x).</summary>
 	public OnFinished onFinished;
+
+	/// <summary>When finished, callWhenFinished is sent to eventReceiver (NGUI 2.x).</summary>
+	public GameObject eventReceiver;
+	public string callWhenFinished;
 
 	/// <summary>Seconds from 0 to 1.</summary>
 	public float duration = 1f;
@@ -41,6 +46,7 @@ public abstract class UITweener : MonoBehaviour
 			mFactor = mFactor > 1f ? 1f : 0f;
 			Sample(mFactor, true);
 			if (onFinished != null) onFinished(this);
+			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished)) eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 			// The handler may have played it the other way: only stop at the end it is heading to.
 			if ((mFactor == 1f && mDirection > 0f) || (mFactor == 0f && mDirection < 0f))
 				enabled = false;

@@ -8,11 +8,13 @@ public class RHCloseWindow : MonoBehaviour {
 
 	public void OnClose()
 	{
+		scale.Reset();
 		scale.Play(true);
 	}
 	
 	public void OnClosed()
 	{
+		obj.SetActive(false);
 	}
 	
 	public void OnOpen()
