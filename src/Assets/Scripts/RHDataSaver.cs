@@ -9,6 +9,7 @@ public class RHDataSaver : MonoBehaviour
             Destroy(this.gameObject);
         }
         DontDestroyOnLoad(this.gameObject);
+        AudioListener.volume = RHUI_MasterVolume.volume;
     }
 
     void OnApplicationQuit()
