@@ -33,6 +33,21 @@ public class StoryTests
 	}
 
 	[Fact]
+	public void AfterAnAutoPlayedStageTheCheckboxAndAutoPlayAgree()
+	{
+		TestGame.Setup();
+		TestGame.Lobby();
+		TestGame.Run("click UIManager/Debug/AutoPlay", "click F_Popup/Anchor_Center/MessagePopup/Tutorial/Close", "click UIManager/A_StoryMode/StageButtons/Stage1");
+		TestGame.Run("click UIManager/A_StoryMode/StagePopup/Play", "wait 1", "tap", "wait 7", "tap", "wait 0.2", "tap", "wait 35");
+		Assert.Equal(SCENE.LOBBY, UnityPlayer.LoadedScene);
+		Assert.Equal(20, TestGame.Main.stageResult.perpect);
+		Assert.False(GameObject.Find("UIManager/Debug/AutoPlay").GetComponent<UICheckbox>().isChecked);
+		Assert.False(TestGame.Main.debug_AutoPlay);
+		TestGame.Run("click UIManager/Debug/AutoPlay");
+		Assert.True(TestGame.Main.debug_AutoPlay);
+	}
+
+	[Fact]
 	public void EachChannelShowsOnlyItsOwnEpisodes()
 	{
 		TestGame.Setup();
