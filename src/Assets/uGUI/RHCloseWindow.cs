@@ -8,7 +8,6 @@ public class RHCloseWindow : MonoBehaviour {
 
 	public void OnClose()
 	{
-		scale.Reset();
 		scale.Play(true);
 	}
 	
