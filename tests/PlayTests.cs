@@ -79,8 +79,8 @@ public class PlayTests
 	public void ItemBoxesChangeLifeFeverOrJudge()
 	{
 		StartTrack();
-		TapAt(2f, "item");                  // no box before the first item note: a tap there picks nothing
-		for (int n = 1; n < 4; n++) TapAt(2f + n);
+		TapAt(1f, "item");                  // no box before the first item note: a tap there picks nothing
+		for (int n = 0; n < 4; n++) TapAt(2f + n);
 		RunTo(6.6f);                        // the note at 6.0 missed: life 90; the good box is out
 		var before = (Logic.HP, Logic.fever, Logic.judgeItem);
 		TestGame.Run("item", "item");       // one pick a box
