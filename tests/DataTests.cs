@@ -1,5 +1,6 @@
 // Progress, charts and the game data as RHSMainManager loads them.
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using QuameZa.Data;
@@ -26,16 +27,23 @@ public class DataTests
 	public void ChartIsReadByBothParsersWithTimesPatternsAndOrder()
 	{
 		TestGame.Setup();
-		var parser = new RHNoteParser();
-		parser.LoadNoteXml("Note/note_a");
-		Assert.Equal(20, parser.inputNotes.Length);
-		Assert.Equal(new[] { 2f, 3f, 4f }, parser.inputNotes.Take(3).Select(n => n.hitTime));
-		Assert.Equal(new[] { 0, 1, 2, 3, 0 }, parser.musicNotes.Take(5).Select(n => n.pattern));
-		Assert.Equal(new[] { 0, 0, 1 }, parser.itemNotes.Select(n => n.pattern));
+		var culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");  // a device whose decimal separator is a comma
+		try
+		{
+			var parser = new RHNoteParser();
+			parser.LoadNoteXml("Note/note_a");
+			Assert.Equal(20, parser.inputNotes.Length);
+			Assert.Equal(new[] { 2f, 3f, 4f }, parser.inputNotes.Take(3).Select(n => n.hitTime));
+			Assert.Equal(new[] { 0, 1, 2, 3, 0 }, parser.musicNotes.Take(5).Select(n => n.pattern));
+			Assert.Equal(new[] { 0, 0, 1 }, parser.itemNotes.Select(n => n.pattern));
 
-		var music = QuameZa.XML.RHNote.ParseNoteData(Resources.Load<TextAsset>("Note/note_a"));
-		Assert.Equal(parser.musicNotes, music);
-		Assert.Equal(-1, QuameZa.XML.RHNote.CompareNoteElemet(music[0], music[1]));
+			var music = QuameZa.XML.RHNote.ParseNoteData(Resources.Load<TextAsset>("Note/note_a"));
+			Assert.Equal(parser.musicNotes, music);
+			Assert.Equal(1.5f, music[0].hitTime);
+			Assert.Equal(-1, QuameZa.XML.RHNote.CompareNoteElemet(music[0], music[1]));
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	[Fact]
@@ -80,6 +88,7 @@ public class DataTests
 		TestGame.Run("wait 3.5", "tap leftButton", "wait 3");
 		Assert.Equal(SCENE.LOBBY, UnityPlayer.LoadedScene);
 		Assert.NotNull(GameObject.FindWithTag("DataSaver"));
+		Assert.Equal("10", GameObject.Find("UIManager/Shop/CoinTicket/ticketLabel").GetComponent<UILabel>().text);  // the starting tickets
 		TestGame.Main.dataManager.playerData.playerInformation.clearedStageList.Add(RHData.GetID(1, 1, 1));
 		TestGame.Run("quit");
 

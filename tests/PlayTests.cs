@@ -60,6 +60,17 @@ public class PlayTests
 		Assert.Equal((2, 1, 3), (result.perpect, result.great, result.maxCombo));
 	}
 
+	// A sixth finger (finger id 5) on the field while five rest on the pause button is judged.
+	[Fact]
+	public void ASixthFingerIsJudged()
+	{
+		StartTrack();
+		RunTo(2f);
+		for (int f = 0; f < 5; f++) UnityPlayer.TapObject(GameObject.FindWithTag("Pause"));
+		TestGame.Run("tap", "wait 0.05");
+		Assert.Equal(204, Logic.score);
+	}
+
 	[Fact]
 	public void DuringFeverABadKeepsTheCombo()
 	{

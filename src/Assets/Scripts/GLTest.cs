@@ -27,6 +27,7 @@ public class GLTest : MonoBehaviour {
 	public void DrawGraph()
 	{
 		float x = 0f;
+		float y = early_Y;
 		
 		int count = values.Count;
 		
@@ -41,13 +42,13 @@ public class GLTest : MonoBehaviour {
 				GL.Begin(GL.LINES);
 				
 				GL.Color(Color.red);
-				GL.Vertex3(x, early_Y, 0);
+				GL.Vertex3(x, y, 0);
 				GL.Vertex3(x + width, value, 0);
 	
 				GL.End();
 				
 				x += width;
-				early_Y = value;
+				y = value;
 			}
 		}
 	}

@@ -57,9 +57,9 @@ public class RHPlyerInfoHandler
     public RHPlyerInfoHandler()
     {
         InitializeUserInfo();
-        SaveCurrentUserInfo();
 
         LoadUserInfo();
+        SaveCurrentUserInfo();
     }
 
     public void SaveCurrentUserInfo()
@@ -130,7 +130,7 @@ public class RHPlyerInfoHandler
         playerInfo.shouldNotice_ModeOpen = new List<ModeOpenMessages>();
 
         playerInfo.shouldNoticeNew_Track = new List<EpisodeID>();
-        playerInfo.shouldNotice_Notice = new List<NoticeMessage>();
+        playerInfo.shouldNoticeNew_Random = new List<EpisodeID>();
         playerInfo.shouldNoticeNew_JukeBox = new List<EpisodeID>();
 
         playerInfo.volumeSettingInfo = new VolumeInfo() { master = 1, sfx = 1 };

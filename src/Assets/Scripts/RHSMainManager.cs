@@ -320,16 +320,16 @@ public class RHSMainManager  {
 	}
 
 	public void GAME_DATA_LOAD() {
-		iVINYL_POINT = PlayerPrefs.GetInt("iVINYL_POINT");
-		iCOIN_POINT = PlayerPrefs.GetInt("iCOIN_POINT");
-		iTICKET_POINT = PlayerPrefs.GetInt("iTICKET_POINT");
-		iUSER_TOT_EXP = PlayerPrefs.GetInt("iUSER_TOT_EXP");
-		iUSER_BEST_SCORE = PlayerPrefs.GetInt("iUSER_BEST_SCORE");
-		iCHARACTER_LEVEL = PlayerPrefs.GetInt("iCHARACTER_LEVEL");
+		iVINYL_POINT = PlayerPrefs.GetInt("iVINYL_POINT", iVINYL_POINT);
+		iCOIN_POINT = PlayerPrefs.GetInt("iCOIN_POINT", iCOIN_POINT);
+		iTICKET_POINT = PlayerPrefs.GetInt("iTICKET_POINT", iTICKET_POINT);
+		iUSER_TOT_EXP = PlayerPrefs.GetInt("iUSER_TOT_EXP", iUSER_TOT_EXP);
+		iUSER_BEST_SCORE = PlayerPrefs.GetInt("iUSER_BEST_SCORE", iUSER_BEST_SCORE);
+		iCHARACTER_LEVEL = PlayerPrefs.GetInt("iCHARACTER_LEVEL", iCHARACTER_LEVEL);
 		
 		int i;
 		for(i=0; i<0x8; ++i){
-			iUSER_ITEM_INVEN[i] = PlayerPrefs.GetInt("iUSER_ITEM_INVEN" + i);
+			iUSER_ITEM_INVEN[i] = PlayerPrefs.GetInt("iUSER_ITEM_INVEN" + i, iUSER_ITEM_INVEN[i]);
 		}
 	}
 

@@ -61,7 +61,7 @@ public class RHSongHandler
             songInfoElement.Attributes[SONG_INFO_TAGS.backGround.ToString()].Value,
             out newSongInfo.backGround,
             out newSongInfo.startSceneNum);
-        float.TryParse(songInfoElement.Attributes[SONG_INFO_TAGS.bpm.ToString()].Value, out newSongInfo.bpm);
+        float.TryParse(songInfoElement.Attributes[SONG_INFO_TAGS.bpm.ToString()].Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out newSongInfo.bpm);
         int.TryParse(songInfoElement.Attributes[SONG_INFO_TAGS.level.ToString()].Value, out newSongInfo.level);
         bool.TryParse(songInfoElement.Attributes[SONG_INFO_TAGS.bossStage.ToString()].Value, out newSongInfo.bossStage);
         bool.TryParse(songInfoElement.Attributes[SONG_INFO_TAGS.hiddenSong.ToString()].Value, out newSongInfo.hiddenSong);

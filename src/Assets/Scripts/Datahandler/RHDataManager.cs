@@ -424,7 +424,7 @@ public class RHDataManager
     {
         if(playerData.playerInformation.randomLevelBestScoreInfo.ContainsKey(level) == false)
         {
-            playerData.playerInformation.randomLevelBestScoreInfo[level] = new List<BestScoreInfo>();
+            GetRandomBestScores(level);
         }
 
         var scoreList = playerData.playerInformation.randomLevelBestScoreInfo[level];
@@ -553,7 +553,8 @@ public class RHDataManager
             playerData.playerInformation.enableRandomLevel.AddRange(randomLevelUnlockStage[stageID]);
 
         if(IsSameStage( stageID, RHData.GetID(3, 3, 5)) &&
-                !playerData.playerInformation.noticeMessageNoticed.Contains(NOTICE_MESSAGE.randomHard_ShuffleModeOpened))
+                !playerData.playerInformation.noticeMessageNoticed.Contains(NOTICE_MESSAGE.randomHard_ShuffleModeOpened) &&
+                !playerData.playerInformation.shouldNotice_Notice.Contains(NOTICE_MESSAGE.randomHard_ShuffleModeOpened))
         {
             playerData.playerInformation.enableRandomLevel.Add(LEVEL_OF_DIFFICULTY.Hard);
             playerData.playerInformation.enableRandomLevel.Add(LEVEL_OF_DIFFICULTY.Shuffle);
@@ -713,7 +714,9 @@ public class RHDataManager
     protected bool isLaterStage(StageID source, StageID target)
     {
         if(source.channel < target.channel) return false;
+        if(source.channel > target.channel) return true;
         if(source.episode < target.episode) return false;
+        if(source.episode > target.episode) return true;
         if(source.stage <= target.stage) return false;
 
         return true;

@@ -26,6 +26,7 @@ public class RHInput : MonoBehaviour {
         {
             foreach (Touch touch in Input.touches)
             {
+                if (touch.fingerId >= isDownFinger.Length) System.Array.Resize(ref isDownFinger, touch.fingerId + 1);
                 switch (touch.phase)
                 {
                     case TouchPhase.Began:
@@ -53,6 +54,7 @@ public class RHInput : MonoBehaviour {
                         }
                         break;
 
+                    case TouchPhase.Canceled:
                     case TouchPhase.Ended:
                         if (lastTouchResult[(int)TOUCH_INDEX.NOTE].fingerID == touch.fingerId)
                         {

@@ -17,7 +17,7 @@ public class RHUEnableCompAwake : MonoBehaviour
         }
         else if(tempType == typeof(GameObject))
         {
-            ((GameObject)targetComp).SetActive(false);
+            ((GameObject)targetComp).SetActive(enable);
         }
     }
 

@@ -13,9 +13,10 @@ public class RHUI_ResultCloseMessage : MonoBehaviour
     private void OnEnable()
     {
         isPossibleSendMessage = false;
+        StartCoroutine(WaitDuration());
     }
 
-    private IEnumerator Start()
+    private IEnumerator WaitDuration()
     {
         yield return new WaitForSeconds(duration);
         isPossibleSendMessage = true;

@@ -18,7 +18,7 @@ namespace QuameZa.XML
             for (int i = 0; i < tempNoteCount; i++)
             {
                 int.TryParse(notes[i].Attributes[0].Value, out parseNote[i].pattern);
-                float.TryParse(notes[i].Attributes[1].Value, out parseNote[i].hitTime);
+                float.TryParse(notes[i].Attributes[1].Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out parseNote[i].hitTime);
             }
 
             return parseNote;

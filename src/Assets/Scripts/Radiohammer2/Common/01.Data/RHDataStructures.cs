@@ -109,7 +109,7 @@ public class RHNoteParser{
 		NoteElement[] notes = new NoteElement[xmlNotes.Count];
 		for(int i = 0; i < xmlNotes.Count; i++){
 			int.TryParse(xmlNotes[i].Attributes["type"].Value, out notes[i].pattern);
-			float.TryParse(xmlNotes[i].Attributes["time"].Value, out notes[i].hitTime);
+			float.TryParse(xmlNotes[i].Attributes["time"].Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out notes[i].hitTime);
 		}
 		
 		return notes;

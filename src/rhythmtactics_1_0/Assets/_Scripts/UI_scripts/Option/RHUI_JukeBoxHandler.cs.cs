@@ -151,6 +151,7 @@ public class RHUI_JukeBoxHandler : MonoBehaviour
 	{
 		jukeboxState = JUKEBOX_STATE.Pause;
 		audio.Pause();
+		StopCoroutine("PlayLPRotateAnimation");
 		lpRotationAnim.enabled = false;
 
 		foreach (AnimationState state in lpRotationAnim)

@@ -81,6 +81,10 @@ public class RHUI_NumberAnimation : MonoBehaviour
 			if (scoreTime >= changeNumberTime && scoreIntArray[curScoreArrIndex] == rotatingNumber)
 			{
 				curScoreArrIndex--;
+				if (commaCount != 0 && commaCount % 3 == 0 && isCommaAdded == false)
+				{
+					stringCurrentScore = ',' + stringCurrentScore;
+				}
 				commaCount++;
 				scoreTime = 0;
 				isChanged = true;
