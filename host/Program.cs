@@ -52,7 +52,8 @@ public static class Program
 				UnityPlayer.Frame();
 				break;
 			case "drag":
-				int cut = arg.LastIndexOf(' ');
+				int cut = arg == null ? -1 : arg.LastIndexOf(' ');
+				if (cut < 0) { Console.WriteLine("drag needs PATH PIXELS"); break; }
 				if (Find(arg.Substring(0, cut)) is GameObject dragged)
 					dragged.SendMessage("OnDrag", new Vector2(0, float.Parse(arg.Substring(cut + 1), CultureInfo.InvariantCulture)), SendMessageOptions.DontRequireReceiver);
 				UnityPlayer.Frame();
