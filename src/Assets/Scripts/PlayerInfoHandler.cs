@@ -59,7 +59,6 @@ public class RHPlyerInfoHandler
         InitializeUserInfo();
 
         LoadUserInfo();
-        SaveCurrentUserInfo();
     }
 
     public void SaveCurrentUserInfo()

@@ -422,12 +422,7 @@ public class RHDataManager
 
     public void RandomCleared(LEVEL_OF_DIFFICULTY level, int score, CHARACTER character)
     {
-        if(playerData.playerInformation.randomLevelBestScoreInfo.ContainsKey(level) == false)
-        {
-            GetRandomBestScores(level);
-        }
-
-        var scoreList = playerData.playerInformation.randomLevelBestScoreInfo[level];
+        var scoreList = GetRandomBestScores(level);
 
         var bestScoreinfo = new BestScoreInfo();
         bestScoreinfo.score = score;

@@ -77,14 +77,15 @@ public class RHUI_NumberAnimation : MonoBehaviour
 
 			bool isChanged = false;
 
+			if (commaCount != 0 && commaCount % 3 == 0 && isCommaAdded == false)
+			{
+				stringCurrentScore = ',' + stringCurrentScore.ToString();
+				isCommaAdded = true;
+			}
 
 			if (scoreTime >= changeNumberTime && scoreIntArray[curScoreArrIndex] == rotatingNumber)
 			{
 				curScoreArrIndex--;
-				if (commaCount != 0 && commaCount % 3 == 0 && isCommaAdded == false)
-				{
-					stringCurrentScore = ',' + stringCurrentScore;
-				}
 				commaCount++;
 				scoreTime = 0;
 				isChanged = true;
@@ -96,11 +97,6 @@ public class RHUI_NumberAnimation : MonoBehaviour
 			}
 			if (isChanged == false && targetScore != 0)
 			{
-				if (commaCount != 0 && commaCount % 3 == 0 && isCommaAdded == false)
-				{
-					stringCurrentScore = ',' + stringCurrentScore.ToString();
-					isCommaAdded = true;
-				}
 				totalString.Append(rotatingNumber);
 				totalString.Append(stringCurrentScore);
 			}
