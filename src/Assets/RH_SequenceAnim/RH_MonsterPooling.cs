@@ -26,17 +26,17 @@ public class RH_MonsterPooling : MonoBehaviour
 
 	private void OnEnable()
 	{
-		foreach (RH_MonsterPooling.MonsterResource current in this.monsterResourceList)
+		foreach (RH_MonsterPooling.MonsterResource resource in this.monsterResourceList)
 		{
-			int num = this.GetStartNum(current.monsterType);
-			for (int i = 0; i < current.poolingCount; i++)
+			int patternNum = this.GetStartNum(resource.monsterType);
+			for (int i = 0; i < resource.poolingCount; i++)
 			{
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(current.monsterObject);
-				gameObject.GetComponent<RHUSequencerMonster>().monsterPatternNum = num;
-				gameObject.GetComponent<RHUSequencerMonster>().enabled = true;
-				num++;
+				GameObject monster = (GameObject)UnityEngine.Object.Instantiate(resource.monsterObject);
+				monster.GetComponent<RHUSequencerMonster>().monsterPatternNum = patternNum;
+				monster.GetComponent<RHUSequencerMonster>().enabled = true;
+				patternNum++;
 			}
-			UnityEngine.Object.Destroy(current.monsterObject);
+			UnityEngine.Object.Destroy(resource.monsterObject);
 		}
 	}
 

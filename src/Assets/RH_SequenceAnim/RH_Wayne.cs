@@ -8,20 +8,16 @@ public class RH_Wayne : RHUSequencerPlayer
 	private void Start()
 	{
 		base.Start();
-		BACKGROUND background = this.mainMgr.selectedStageInfo.background;
-		switch (background)
+		switch (this.mainMgr.selectedStageInfo.background)
 		{
 		case BACKGROUND.SexyAnn:
 		case BACKGROUND.Buddahandsome:
 		case BACKGROUND.RockSprit:
 			break;
 		default:
-		{
-			Transform transform = GameObject.FindGameObjectWithTag("PlayerSpawn").transform;
-			base.transform.parent = transform;
-			this.sequenceAni[0] = null;
+			base.transform.parent = GameObject.FindGameObjectWithTag("PlayerSpawn").transform;
+			this.sequenceAni[(int)SEQUENCE.INTRO] = null;
 			break;
-		}
 		}
 		base.RegisterDelegate();
 	}

@@ -372,13 +372,10 @@ namespace GameCenter
 				switch (medal)
 				{
 				case TRACK_ACHIEVEMENT.None:
-				{
-					bool flag = false;
-					gold = (flag = false);
-					silver = (flag = flag);
-					broze = flag;
+					gold = false;
+					silver = false;
+					broze = false;
 					break;
-				}
 				case TRACK_ACHIEVEMENT.Bronze:
 					gold = false;
 					silver = false;
@@ -394,20 +391,20 @@ namespace GameCenter
 			}
 			if (broze && !dataMgr.playerData.SocialAchievementList.Contains(SOCIAL_ACHIEVEMENT.AllBronz))
 			{
-				SOCIAL_ACHIEVEMENT_ID id2 = RHGameCenterAchievement.SocialAchieveDict[SOCIAL_ACHIEVEMENT.AllBronz];
-				RHUI_SocialGameService.ReportProgress(id2, 100.0);
+				SOCIAL_ACHIEVEMENT_ID id = RHGameCenterAchievement.SocialAchieveDict[SOCIAL_ACHIEVEMENT.AllBronz];
+				RHUI_SocialGameService.ReportProgress(id, 100.0);
 				dataMgr.playerData.SocialAchievementList.Add(SOCIAL_ACHIEVEMENT.AllBronz);
 			}
 			if (silver && !dataMgr.playerData.SocialAchievementList.Contains(SOCIAL_ACHIEVEMENT.AllSilver))
 			{
-				SOCIAL_ACHIEVEMENT_ID id2 = RHGameCenterAchievement.SocialAchieveDict[SOCIAL_ACHIEVEMENT.AllSilver];
-				RHUI_SocialGameService.ReportProgress(id2, 100.0);
+				SOCIAL_ACHIEVEMENT_ID id = RHGameCenterAchievement.SocialAchieveDict[SOCIAL_ACHIEVEMENT.AllSilver];
+				RHUI_SocialGameService.ReportProgress(id, 100.0);
 				dataMgr.playerData.SocialAchievementList.Add(SOCIAL_ACHIEVEMENT.AllSilver);
 			}
 			if (gold && !dataMgr.playerData.SocialAchievementList.Contains(SOCIAL_ACHIEVEMENT.AllGold))
 			{
-				SOCIAL_ACHIEVEMENT_ID id2 = RHGameCenterAchievement.SocialAchieveDict[SOCIAL_ACHIEVEMENT.AllGold];
-				RHUI_SocialGameService.ReportProgress(id2, 100.0);
+				SOCIAL_ACHIEVEMENT_ID id = RHGameCenterAchievement.SocialAchieveDict[SOCIAL_ACHIEVEMENT.AllGold];
+				RHUI_SocialGameService.ReportProgress(id, 100.0);
 				dataMgr.playerData.SocialAchievementList.Add(SOCIAL_ACHIEVEMENT.AllGold);
 			}
 			if (goldCount > 0)
@@ -416,8 +413,8 @@ namespace GameCenter
 				{
 					if (goldCount >= goldCountCheckPoint[j] && !dataMgr.playerData.SocialAchievementList.Contains(goldCountCheck[j]))
 					{
-						SOCIAL_ACHIEVEMENT_ID id2 = RHGameCenterAchievement.SocialAchieveDict[goldCountCheck[j]];
-						RHUI_SocialGameService.ReportProgress(id2, 100.0);
+						SOCIAL_ACHIEVEMENT_ID id = RHGameCenterAchievement.SocialAchieveDict[goldCountCheck[j]];
+						RHUI_SocialGameService.ReportProgress(id, 100.0);
 						dataMgr.playerData.SocialAchievementList.Add(goldCountCheck[j]);
 					}
 					yield return null;
@@ -444,21 +441,19 @@ namespace GameCenter
 					SOCIAL_ACHIEVEMENT.Channel3HiddenGold
 				}
 			};
-			CHARACTER[] array = checkCharacterList;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < checkCharacterList.Length; i++)
 			{
-				CHARACTER cha = array[i];
+				CHARACTER cha = checkCharacterList[i];
 				if (!dataMgr.playerData.SocialAchievementList.Contains(hiddenAchieve[cha]))
 				{
 					bool allGold = true;
-					Dictionary<CHARACTER, List<string>> temp = RHSMainManager.Instance.dataManager.songHandler.hiddenSongDict;
-					foreach (string id3 in RHSMainManager.Instance.dataManager.songHandler.hiddenSongDict[cha])
+					foreach (string songID in RHSMainManager.Instance.dataManager.songHandler.hiddenSongDict[cha])
 					{
-						if (!dataMgr.playerData.playerInformation.medalInfo.ContainsKey(id3))
+						if (!dataMgr.playerData.playerInformation.medalInfo.ContainsKey(songID))
 						{
-							dataMgr.playerData.playerInformation.medalInfo[id3] = TRACK_ACHIEVEMENT.None;
+							dataMgr.playerData.playerInformation.medalInfo[songID] = TRACK_ACHIEVEMENT.None;
 						}
-						if (dataMgr.playerData.playerInformation.medalInfo[id3] != TRACK_ACHIEVEMENT.Gold)
+						if (dataMgr.playerData.playerInformation.medalInfo[songID] != TRACK_ACHIEVEMENT.Gold)
 						{
 							allGold = false;
 						}
@@ -466,8 +461,8 @@ namespace GameCenter
 					}
 					if (allGold)
 					{
-						SOCIAL_ACHIEVEMENT_ID id4 = RHGameCenterAchievement.SocialAchieveDict[hiddenAchieve[cha]];
-						RHUI_SocialGameService.ReportProgress(id4, 100.0);
+						SOCIAL_ACHIEVEMENT_ID id = RHGameCenterAchievement.SocialAchieveDict[hiddenAchieve[cha]];
+						RHUI_SocialGameService.ReportProgress(id, 100.0);
 						dataMgr.playerData.SocialAchievementList.Add(hiddenAchieve[cha]);
 					}
 				}
@@ -477,12 +472,12 @@ namespace GameCenter
 
 		public void CheckRandomClear(LEVEL_OF_DIFFICULTY level, RHDataManager dataMgr)
 		{
-			SOCIAL_ACHIEVEMENT value = this.levelDict[level];
-			if (!dataMgr.playerData.SocialAchievementList.Contains(value))
+			SOCIAL_ACHIEVEMENT socialAchievement = this.levelDict[level];
+			if (!dataMgr.playerData.SocialAchievementList.Contains(socialAchievement))
 			{
-				SOCIAL_ACHIEVEMENT_ID id = RHGameCenterAchievement.SocialAchieveDict[value];
+				SOCIAL_ACHIEVEMENT_ID id = RHGameCenterAchievement.SocialAchieveDict[socialAchievement];
 				RHUI_SocialGameService.ReportProgress(id, 100.0);
-				dataMgr.playerData.SocialAchievementList.Add(value);
+				dataMgr.playerData.SocialAchievementList.Add(socialAchievement);
 			}
 		}
 
