@@ -52,9 +52,9 @@ public class RHFeverSlider : MonoBehaviour
 		sliderUI.sliderValue = FeverToSliderValue(preFever);
 	}
 	
-	float FeverToSliderValue(float life)
+	float FeverToSliderValue(float fever)
 	{
-		float result = life/logicMgr.GetMaxFever();
+		float result = fever/logicMgr.GetMaxFever();
 		return result;
 	}
 }

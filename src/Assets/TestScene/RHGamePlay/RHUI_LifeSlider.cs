@@ -34,8 +34,7 @@ public class RHUI_LifeSlider : MonoBehaviour
 	
 	void Start () {
 		
-		int iTmpLevel = logicMgr.level;
-		int sizePerLevelTotal = iTmpLevel * sizePerLevel;
+		int sizePerLevelTotal = logicMgr.level * sizePerLevel;
 	
 		outterSize = ScaleRelatively(outterSlider.transform, sizePerLevelTotal);
 		innerSize = ScaleRelatively(innerSlider.transform, sizePerLevelTotal);

@@ -14,8 +14,8 @@ public class RHUI_SongTitle : MonoBehaviour {
 	
 	void Start () {
 		
-		Cani caniProject = GameObject.Find("AniManager").GetComponent<Cani>();
-		caniProject.SceneStateDelegate += new Cani.SequenceEvent(OnSequence);
+		Cani aniMgr = GameObject.Find("AniManager").GetComponent<Cani>();
+		aniMgr.SceneStateDelegate += new Cani.SequenceEvent(OnSequence);
 	}
 	
 	void OnSequence(SEQUENCE sequence)

@@ -212,10 +212,10 @@ public class RHGameManager : MonoBehaviour {
             judge = JUDGE_TYPE.PERFECT;
         }
 
-        int temp = getMusicPattern(inputNotePointer);
+        int pattern = getMusicPattern(inputNotePointer);
 
         aniMgr.InputDelegate(0);
-        aniMgr.JudgeDelegate(temp, judge);
+        aniMgr.JudgeDelegate(pattern, judge);
 
 
         if (judge != JUDGE_TYPE.MISS)
@@ -226,7 +226,7 @@ public class RHGameManager : MonoBehaviour {
 
         yield return null;
 
-        logicMgr.HitJudge(stageNum, temp, judge, false);
+        logicMgr.HitJudge(stageNum, pattern, judge, false);
 
         UpdateCurrentJudge(audioMgr.GetMusicPlayedTime());
 
@@ -241,10 +241,10 @@ public class RHGameManager : MonoBehaviour {
             judge = JUDGE_TYPE.PERFECT;
         }
 
-        int temp = getMusicPattern(inputNotePointer);
+        int pattern = getMusicPattern(inputNotePointer);
 
         aniMgr.InputDelegate(0);
-        aniMgr.JudgeDelegate(temp, judge);
+        aniMgr.JudgeDelegate(pattern, judge);
 
 
         if (judge != JUDGE_TYPE.MISS)
@@ -255,7 +255,7 @@ public class RHGameManager : MonoBehaviour {
 
         yield return null;
 
-        logicMgr.HitJudge(stageNum, temp, judge, false);
+        logicMgr.HitJudge(stageNum, pattern, judge, false);
 
         UpdateCurrentJudge(audioMgr.GetMusicPlayedTime());
 
@@ -463,7 +463,7 @@ public class RHGameManager : MonoBehaviour {
             ChangeGameState(GAME_STATE.SEQUENCE);
             if (mainMgr.selectedStageInfo.dialogueAtEnd)
             {
-                yield return new WaitForSeconds(5.0f);
+                yield return new WaitForSeconds(WAIT_SECONDS.sequenceClear);
                 aniMgr.SceneSequenceDelegate(SEQUENCE.BOSS_DIALOGUE);
                 yield return new WaitForSeconds(3.0f);
                 yield return StartCoroutine(StartDialogue(mainMgr.selectedStageInfo.stageID, (int)DIALOGUE_DRAW_ORDER.LAST));

@@ -12,7 +12,7 @@ public class RHInput : MonoBehaviour {
     bool isDownAKey = false;
     bool isDownSpaceKey = false;
 
-    NOTE_TYPE[] lastResult = new NOTE_TYPE[2];
+    NOTE_TYPE[] lastResult = new NOTE_TYPE[(int)TOUCH_INDEX.MAX];
     touchResult[] lastTouchResult = new touchResult[(int)TOUCH_INDEX.MAX];
     bool[] isDownFinger = new bool[5];
 
