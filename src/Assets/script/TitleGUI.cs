@@ -67,8 +67,8 @@ public class TitleGUI : MonoBehaviour {
 				}
 				
 				string[] btns = new string[]{"button_touch1", "button_touch2"};
-				foreach(string String in btns) {
-					touchButton = GameObject.Find(String);
+				foreach(string btnName in btns) {
+					touchButton = GameObject.Find(btnName);
 					
 					Debug.Log(touchButton);
 					
@@ -126,9 +126,9 @@ public class TitleGUI : MonoBehaviour {
 		found.SetActive(false);
 		
 		string[] btns = new string[]{"button_touch1", "button_touch2"};
-		foreach(string String in btns)
+		foreach(string btnName in btns)
 		{
-			GameObject touchButton = GameObject.Find(String);
+			GameObject touchButton = GameObject.Find(btnName);
 			
 			Debug.Log(touchButton);
 			
@@ -172,9 +172,7 @@ public class TitleGUI : MonoBehaviour {
 		
 		if(Physics.Raycast(ray, out hit))
 		{
-			GameObject touchedObject = hit.collider.gameObject;
-			
-			return touchedObject.name;
+			return hit.collider.gameObject.name;
 		}
 		
 		return string.Empty;

@@ -60,9 +60,7 @@ public class RHUI_Stage : MonoBehaviour
 									 	stageNumber
 									 );
 		
-		int convertedToBool = System.Convert.ToInt32( isAlreadyOpend );
-		
-		lockState = ( STAGE_LOCK_STATE )convertedToBool;
+		lockState = ( STAGE_LOCK_STATE )System.Convert.ToInt32( isAlreadyOpend );
 		
 		ActiveStage();
 	}
@@ -114,7 +112,7 @@ public class RHUI_Stage : MonoBehaviour
 				obj.SetActive(false);
 			}
 			
-			int notDispCnt = 0;
+			int displayedCount = 0;
 			
 			USER_SELCTED_CHARCTER currentSelectedChannel = RHUI_ChannelSelect.CurrentChannel;
 			EPISODE_STATE curEpState = RHUI_Episode.curEpState;
@@ -135,11 +133,11 @@ public class RHUI_Stage : MonoBehaviour
 				}
 				else if( storyData.notDisplayedCount > 0 )
 				{
-					notDispCnt = storyData.achievementCount - storyData.notDisplayedCount;
-					if( notDispCnt < 0 )	notDispCnt = 0;
+					displayedCount = storyData.achievementCount - storyData.notDisplayedCount;
+					if( displayedCount < 0 )	displayedCount = 0;
 					
 					// 이번에 획득한 것 부터 애니 시작.
-					if( notDispCnt <= i )	// 이번에 새로 획득한 트로피부터 애니메이션 되야해서.
+					if( displayedCount <= i )	// 이번에 새로 획득한 트로피부터 애니메이션 되야해서.
 					{
 						starMark[i].SetActive(true);
 					}

@@ -44,7 +44,7 @@ public class RHUI_ChannelSelect : MonoBehaviour
     private CHARACTER_SELECT_BUTTON SetNextChannelState()
     {
         PrevChannel = CurrentChannel;
-        CurrentChannel = (USER_SELCTED_CHARCTER)CurrentChannel + 1;
+        CurrentChannel = CurrentChannel + 1;
         if (CurrentChannel == USER_SELCTED_CHARCTER.MaxValue)
         {
             CurrentChannel = USER_SELCTED_CHARCTER.Lita;
@@ -55,7 +55,7 @@ public class RHUI_ChannelSelect : MonoBehaviour
     private CHARACTER_SELECT_BUTTON SetPrevChannelState()
     {
         PrevChannel = CurrentChannel;
-        CurrentChannel = (USER_SELCTED_CHARCTER)CurrentChannel - 1;
+        CurrentChannel = CurrentChannel - 1;
         if ((int)CurrentChannel < 0)
         {
             CurrentChannel = USER_SELCTED_CHARCTER.Ann;

@@ -34,13 +34,13 @@ public class RHUI_ChannelSelectButtons : MonoBehaviour
         }
     }
 
-    private void SetEnabelButton(bool prev, UI_SCENE_STATE modeEnabled)
+    private void SetEnabelButton(bool prev, UI_SCENE_STATE sceneState)
     {
         selectButtonList[(int)CHARACTER_SELECT_BUTTON.Prev].SetActive(prev);
 
-        bool modeEnabledBool = RHSMainManager.Instance.dataManager.GetModeEnabled(modeEnabled);
+        bool modeEnabled = RHSMainManager.Instance.dataManager.GetModeEnabled(sceneState);
 
-        if (modeEnabledBool)
+        if (modeEnabled)
         {
             selectButtonList[(int)CHARACTER_SELECT_BUTTON.Next].SetActive(true);
         }

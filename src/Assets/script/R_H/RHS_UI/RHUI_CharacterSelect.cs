@@ -50,10 +50,7 @@ public class RHUI_CharacterSelect : MonoBehaviour
 
     private USER_SELCTED_CHARCTER ParseButtonEnumToCharacterEnum(CHARACTER_BUTTON_STATE button)
     {
-        USER_SELCTED_CHARCTER userSelectedButton =
-        (USER_SELCTED_CHARCTER)(int)System.Enum.Parse(typeof(CHARACTER_BUTTON_STATE), button.ToString());
-
-        return userSelectedButton;
+        return (USER_SELCTED_CHARCTER)(int)System.Enum.Parse(typeof(CHARACTER_BUTTON_STATE), button.ToString());
     }
 
     public void ActiveSelectedCharacter(USER_SELCTED_CHARCTER activeCharacter)

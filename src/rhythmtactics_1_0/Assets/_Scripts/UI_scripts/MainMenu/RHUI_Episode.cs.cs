@@ -59,15 +59,12 @@ public class RHUI_Episode : MonoBehaviour
 	//	player state : episode button을 눌렀을 때 해당 button의 state를 변경함.
 	public void SetEpisodeState(EPISODE_STATE targetEpisode, RHUI_ChannelSelect channelSelector)
 	{
-		int curChar = (int)RHUI_ChannelSelect.CurrentChannel;
-
 		curEpState = targetEpisode;
 	}
 
 	//	player state : episode button을 눌렀을 때 해당 button의 state를 변경함.
 	public void SetEpisodeState(CHARACTER_SELECT_BUTTON button, RHUI_ChannelSelect channelSelector)
 	{
-		int curChar = (int)RHUI_ChannelSelect.CurrentChannel;
 		if (button == CHARACTER_SELECT_BUTTON.Next)
 		{
 			curEpState = EPISODE_STATE.Episode1;
@@ -111,7 +108,6 @@ public class RHUI_Episode : MonoBehaviour
 		if (currentChannel != USER_SELCTED_CHARCTER.Default)
 		{
 			int channel = (int)currentChannel;
-			int ep = (int)curEpState;
 
 			//	시즌 하나당 3개의 button이 있으므로, [3]의 상태로만 false
 			for (int episodeCount = 0; episodeCount < 3; episodeCount++)

@@ -172,7 +172,7 @@ public class RHUI_JukeBoxHandler : MonoBehaviour
 		audio.time = pauseTime;
 
 		//	start and run level.
-		float wait = SetPlayBarIntroClips();
+		SetPlayBarIntroClips();
 		playBarAnim.Play();
 		audio.Play();
 
@@ -356,9 +356,8 @@ public class RHUI_JukeBoxHandler : MonoBehaviour
 
 	private void MoveToCenterScrollView(string musicID)
 	{
-		Transform transform = null;
 		GameObject playingCell = FindCell(musicID);
-		transform = playingCell.transform;
+		Transform transform = playingCell.transform;
 
 		UIPanel panel = daggablePanel.gameObject.GetComponent<UIPanel>();
 		Vector3 pos = transform.localPosition;

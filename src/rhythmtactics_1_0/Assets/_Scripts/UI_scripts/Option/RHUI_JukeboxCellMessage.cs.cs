@@ -27,7 +27,6 @@ public class RHUI_JukeboxCellMessage : MonoBehaviour
 	{
 		RHUI_JukeboxCellInfo cell = this.gameObject.GetComponent<RHUI_JukeboxCellInfo>();
 		cell.ActiveHighlight();
-		object obj = this.gameObject;
-		targetObj.SendMessage("SetSelectCell", obj);
+		targetObj.SendMessage("SetSelectCell", this.gameObject);
 	}
 }

@@ -35,8 +35,7 @@ public class RHUI_NumberAnimation : MonoBehaviour
 
 	public void Init()
 	{
-		string temp = targetScore.ToString();
-		scoreArray = temp.ToCharArray();
+		scoreArray = targetScore.ToString().ToCharArray();
 		curScoreArrIndex = scoreArray.Length - 1;
 		changeNumberTime = durationTotalScore / scoreArray.Length;
 		scoreIntArray = new int[scoreArray.Length];
@@ -79,7 +78,7 @@ public class RHUI_NumberAnimation : MonoBehaviour
 
 			if (commaCount != 0 && commaCount % 3 == 0 && isCommaAdded == false)
 			{
-				stringCurrentScore = ',' + stringCurrentScore.ToString();
+				stringCurrentScore = ',' + stringCurrentScore;
 				isCommaAdded = true;
 			}
 
