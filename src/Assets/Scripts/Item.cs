@@ -28,10 +28,10 @@ public class Item
 		public BOX_ITEM[] GetAllPositiveItems()
 		{
 			List<BOX_ITEM> list = new List<BOX_ITEM>();
-			BOX_ITEM[] array = (BOX_ITEM[])Enum.GetValues(typeof(BOX_ITEM));
-			for (int i = 0; i < array.Length; i++)
+			BOX_ITEM[] values = (BOX_ITEM[])Enum.GetValues(typeof(BOX_ITEM));
+			for (int i = 0; i < values.Length; i++)
 			{
-				BOX_ITEM item = array[i];
+				BOX_ITEM item = values[i];
 				if (this.GetEffectivity(item) == BOX_ITEM_TYPE.POSITIVE)
 				{
 					list.Add(item);

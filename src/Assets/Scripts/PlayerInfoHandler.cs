@@ -99,9 +99,9 @@ public class RHPlyerInfoHandler
 
         if (!string.IsNullOrEmpty(savedInfo))
         {
-            BinaryFormatter bf2 = new BinaryFormatter();
-            MemoryStream stream2 = new MemoryStream(Convert.FromBase64String(savedInfo));
-            playerInfo = (UserInfo)bf2.Deserialize(stream2);
+            BinaryFormatter bf = new BinaryFormatter();
+            MemoryStream stream = new MemoryStream(Convert.FromBase64String(savedInfo));
+            playerInfo = (UserInfo)bf.Deserialize(stream);
         }
         else
         {

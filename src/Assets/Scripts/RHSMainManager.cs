@@ -143,9 +143,9 @@ public class RHSMainManager  {
 			ratioRect = new Rect(0, 0, 1, 1);
 		}
 
-        string nextapath = Path.GetDirectoryName(Application.dataPath);
-        nextapath = System.IO.Path.Combine(nextapath ,"main.6.com.melveno.radiohammer1.obb");
-        if (File.Exists(nextapath)) File.Delete(nextapath);
+        string obbPath = Path.GetDirectoryName(Application.dataPath);
+        obbPath = System.IO.Path.Combine(obbPath ,"main.6.com.melveno.radiohammer1.obb");
+        if (File.Exists(obbPath)) File.Delete(obbPath);
 	
 	}
 

@@ -83,7 +83,7 @@ public class RHRandomHandler : MonoBehaviour {
                 case "shuffle":
                     int level = 1;
                     int.TryParse(levelNodeList[index].Attributes["grade"].Value, out level);
-                    difficult = (DIFFICULT_LEVEL)(3 + level - 1);
+                    difficult = (DIFFICULT_LEVEL)((int)DIFFICULT_LEVEL.shuffle1 + level - 1);
                     break;
                 default:
                     break;

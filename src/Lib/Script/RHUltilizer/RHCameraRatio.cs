@@ -77,9 +77,7 @@ namespace QuameZa
         
         bool IsIPAD()
         {
-            bool tempIPAD = false;
-
-            return tempIPAD;
+            return false;
         }
 
         //////////////////////////////////////////////////////////////////////////////////////////
